@@ -19,7 +19,8 @@ namespace BriraVan.Basicos
     public enum enumIppt
     {
         Proprio,
-        Terceiros
+        Terceiros,
+        Indefinido
     }
 
     public enum enumTpOperacao
@@ -46,13 +47,21 @@ namespace BriraVan.Basicos
         [XmlEnum(Name = "Tributado pelo ICMS")]
         TributadoPeloICMS,
         [XmlEnum(Name = "Tributado pelo ISSQN")]
-        TributadoPeloISSQN
+        TributadoPeloISSQN,
+        [XmlEnum(Name = "Incidencia propria")]
+        IncidenciaPropria,
+        [XmlEnum(Name = "Presumido")]
+        Presumido,
+        [XmlEnum(Name = "Nao incidencia")]
+        NaoIncidencia
     }
 
     public enum enumSituacaoEstoque
     {
         Positivo,
-        Negativo
+        Negativo,
+        Normal,
+        Negativa
     }
 
     /// <summary>
