@@ -99,6 +99,16 @@ namespace Launcher {
         }
 
         /// <summary>
+        /// Cria um parametro para o provedor seleionado
+        /// </summary>
+        /// <param name="sParamName">Nome do parametro</param>
+        /// <param name="typeValue">Tipo dos dados.</param>
+        /// <returns>Parametro criado.</returns>
+        public IDbDataParameter ISrvCreateParameter(string sParamName, DbType typeValue) {
+            return ISrvCreateParameter(sParamName, typeValue, null);
+        }
+
+        /// <summary>
         /// No DbType is set here, so the provider infers it from the value's runtime type.
         /// </summary>
         public DbParameter ISrvCreateParameter(string nomeParametro, object valorParametro) {

@@ -399,6 +399,14 @@ namespace Launcher
             }
         }
         /// <summary>
+        /// Busca registro pelo texto SQL, com log.
+        /// </summary>
+        public bool getReg(ref DataSet DsRet, StringBuilder strSql, eTpExecuteSql tpExecuteSql)
+        {
+            return getReg(ref DsRet, strSql, (int)tpExecuteSql);
+        }
+
+        /// <summary>
         /// Busca registro no banco de dados
         /// </summary>
         /// <param name="DsRet">Dataset para receber o conteudo buscado</param>

@@ -1,7 +1,6 @@
 using BlocoX_PAF_ECF.Controllers;
 using BlocoX_PAF_ECF.Model;
 using PDVNFCe.Basicos;
-using PDVNFCe.Gravacoes;
 using PDVNFCe.Objetos;
 using System;
 using System.Collections.Generic;

@@ -94,5 +94,13 @@ namespace PDVNFCe.Objetos
     {
         Nenhum = 0, pgSQL = 1, SQLServer = 2
     }
+
+    /// <summary>
+    /// Tipo de execução do SQL em DBConexao.getReg: texto SQL, com log.
+    /// </summary>
+    public enum eTpExecuteSql
+    {
+        SQLText = 1
+    }
     #endregion Enumeradores
 }
