@@ -193,7 +193,7 @@ namespace BlocoX_PAF_ECF.View
             this.ArquivoPendenteGrid.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             dataGridViewCellStyle5.Alignment = System.Windows.Forms.DataGridViewContentAlignment.TopCenter;
             this.ArquivoPendenteGrid.RowsDefaultCellStyle = dataGridViewCellStyle5;
-            this.ArquivoPendenteGrid.RowTemplate.Height = 18;
+            this.ArquivoPendenteGrid.RowTemplate.Height = 24;
             this.ArquivoPendenteGrid.ShowCellToolTips = false;
             this.ArquivoPendenteGrid.ShowEditingIcon = false;
             this.ArquivoPendenteGrid.Size = new System.Drawing.Size(1214, 375);

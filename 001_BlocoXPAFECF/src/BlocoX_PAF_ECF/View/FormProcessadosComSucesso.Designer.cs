@@ -223,7 +223,7 @@ namespace BlocoX_PAF_ECF.View
             this.ProcessadoComSucessoGrid.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             dataGridViewCellStyle32.Alignment = System.Windows.Forms.DataGridViewContentAlignment.TopCenter;
             this.ProcessadoComSucessoGrid.RowsDefaultCellStyle = dataGridViewCellStyle32;
-            this.ProcessadoComSucessoGrid.RowTemplate.Height = 18;
+            this.ProcessadoComSucessoGrid.RowTemplate.Height = 24;
             this.ProcessadoComSucessoGrid.ShowCellToolTips = false;
             this.ProcessadoComSucessoGrid.ShowEditingIcon = false;
             this.ProcessadoComSucessoGrid.Size = new System.Drawing.Size(1042, 466);
