@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Sobe os stand-ins locais: PostgreSQL (Debian, como usuário postgres, dados numa pasta temporária)
-# com o esquema do Painel, o proxy que faz o papel do SQL Server da matriz, e o web service do fisco.
-# Bancos: "blocox" (criado uma vez, com os dados de exemplo) e "blocox_teste" (recriado a cada vez).
+# com o esquema do Painel, o proxy que faz o papel do SQL Server da matriz, e o web service do fisco
+# (stubs/FiscoWs, em http://127.0.0.1:58080/).
+# Bancos: "blocox" (criado uma vez; painel.sh põe nele os dados de exemplo) e "blocox_teste" (recriado a cada vez).
 set -euo pipefail
 aqui=$(cd "$(dirname "$0")" && pwd)
 raiz=$(dirname "$aqui")
@@ -28,4 +29,11 @@ psql_ -d blocox_teste -f "$raiz/001_BlocoXPAFECF/banco/BlocoX.sql"
 if ! (exec 3<>/dev/tcp/127.0.0.1/$PROXY) 2>/dev/null; then
     nohup python3 "$aqui/sqlserver_proxy.py" "$PROXY" "$PGPORT" >/tmp/blocox-proxy.log 2>&1 &
     for _ in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$PROXY) 2>/dev/null && break; sleep 0.1; done
+fi
+
+WS=${BLOCOX_WS_PORTA:-58080}
+if ! (exec 3<>/dev/tcp/127.0.0.1/$WS) 2>/dev/null; then
+    dotnet build "$aqui/FiscoWs/FiscoWs.csproj" -v q -nologo >/dev/null
+    nohup mono "$aqui/FiscoWs/bin/Debug/net48/FiscoWs.exe" "http://127.0.0.1:$WS/" >/tmp/blocox-ws.log 2>&1 &
+    for _ in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$WS) 2>/dev/null && break; sleep 0.1; done
 fi

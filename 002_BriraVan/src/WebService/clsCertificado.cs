@@ -54,8 +54,9 @@ namespace BriraVan.WebService
             if (x509Cert == null)
                 throw new CertificadoNotFoundException("Certificado digital não informado.");
 
+            // Assina a forma compacta, que é a que os envios leem (PreserveWhitespace = false), e a
+            // grava compacta, para que quem a ler de qualquer forma confira a mesma assinatura.
             XmlDocument documento = new XmlDocument();
-            documento.PreserveWhitespace = true;
             documento.Load(arquivo);
 
             XmlElement elemento = (XmlElement)documento.GetElementsByTagName(tag).Item(0);
@@ -77,6 +78,7 @@ namespace BriraVan.WebService
             assinado.ComputeSignature();
             elemento.AppendChild(documento.ImportNode(assinado.GetXml(), true));
 
+            documento.PreserveWhitespace = true;
             documento.Save(arquivo);
         }
     }

@@ -21,6 +21,11 @@ namespace BriraVan.WebService
                 throw new Exception("Não foi encontrado o WebService para a UF: " + cUF.ToString());
 
             UrlWebService = UrlWebServiceList[cUF];
+
+            // BLOCOX_WS_URL, quando definida, aponta os dois ambientes para outro endereço (o stand-in local).
+            string urlLocal = Environment.GetEnvironmentVariable("BLOCOX_WS_URL");
+            if (!string.IsNullOrEmpty(urlLocal))
+                UrlWebService = new UrlWS { urlHomologacao = urlLocal, urlProducao = urlLocal };
         }
 
         private void CriarListaWSDL()

@@ -646,8 +646,7 @@ namespace BriraVan.WebService
 
             string pathZipado = sDirXML.Replace(".xml", ".zip");
 
-            // A path already containing ".zip" is not read. The envelope is then sent with an
-            // empty pXmlCompactado.
+            // A path already containing ".zip" is sent as it is, without zipping again.
             if (!sDirXML.ToLower().Contains(".zip"))
             {
                 try
@@ -684,6 +683,8 @@ namespace BriraVan.WebService
                     strXml = new StringBuilder(Convert.ToBase64String(zipReducaoZ));
                 }
             }
+            else
+                strXml = new StringBuilder(Convert.ToBase64String(File.ReadAllBytes(sDirXML)));
             soapEnvelopeDocument.LoadXml(soapEnvelopTransmitirArquivo(strXml.ToString()));
 
             return soapEnvelopeDocument;

@@ -247,7 +247,8 @@ namespace BriraVan.XML
         }
 
         /// <summary>
-        /// sXMLString receives the archive as Base64, not XML, and sDirArqXML is left as it was.
+        /// sXMLString receives the archive as Base64, not XML, and sDirArqXML the zip path, which is
+        /// what clsWebService.Enviar transmits.
         /// The whole file is read into memory and grows by 4/3, e.g. 3,000,000 bytes give 4,000,000
         /// characters.
         /// </summary>
@@ -258,6 +259,7 @@ namespace BriraVan.XML
                 sXMLString = string.Empty;
                 byte[] byteArray = File.ReadAllBytes(caminhoZip);
                 sXMLString = Convert.ToBase64String(byteArray);
+                sDirArqXML = caminhoZip;
             }
             catch (Exception e)
             {
