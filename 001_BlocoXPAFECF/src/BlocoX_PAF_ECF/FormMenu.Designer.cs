@@ -31,6 +31,7 @@ namespace BlocoX_PAF_ECF
             this.btnPendentes =   new System.Windows.Forms.Button();
             this.btnProcessados = new System.Windows.Forms.Button();
             this.btnEstoque =     new System.Windows.Forms.Button();
+            this.btnExportar =    new System.Windows.Forms.Button();
 
             this.grpAmbiente.SuspendLayout();
             this.pnlTelas.SuspendLayout();
@@ -79,10 +80,11 @@ namespace BlocoX_PAF_ECF
             this.pnlTelas.Controls.Add(this.btnPendentes);
             this.pnlTelas.Controls.Add(this.btnProcessados);
             this.pnlTelas.Controls.Add(this.btnEstoque);
+            this.pnlTelas.Controls.Add(this.btnExportar);
             this.pnlTelas.Enabled = false;
             this.pnlTelas.Location = new System.Drawing.Point(15, 95);
             this.pnlTelas.Name = "pnlTelas";
-            this.pnlTelas.Size = new System.Drawing.Size(360, 195);
+            this.pnlTelas.Size = new System.Drawing.Size(360, 265);
             this.pnlTelas.TabIndex = 4;
             //--------------------------------------------------------------------------------
 
@@ -132,11 +134,26 @@ namespace BlocoX_PAF_ECF
             //--------------------------------------------------------------------------------
 
             //--------------------------------------------------------------------------------
+            // BtnExportar
+            //--------------------------------------------------------------------------------
+            this.btnExportar.BackColor = System.Drawing.SystemColors.ControlLight;
+            this.btnExportar.Font = new System.Drawing.Font("Dosis", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnExportar.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(91)))), ((int)(((byte)(46)))), ((int)(((byte)(144)))));
+            this.btnExportar.Location = new System.Drawing.Point(0, 210);
+            this.btnExportar.Name = "btnExportar";
+            this.btnExportar.Size = new System.Drawing.Size(360, 55);
+            this.btnExportar.TabIndex = 8;
+            this.btnExportar.Text = "E&xportar arquivos";
+            this.btnExportar.UseVisualStyleBackColor = false;
+            this.btnExportar.Click += new System.EventHandler(this.btnExportar_Click);
+            //--------------------------------------------------------------------------------
+
+            //--------------------------------------------------------------------------------
             // Self
             //--------------------------------------------------------------------------------
             this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 20F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(390, 305);
+            this.ClientSize = new System.Drawing.Size(390, 375);
             this.Controls.Add(this.grpAmbiente);
             this.Controls.Add(this.pnlTelas);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -162,6 +179,7 @@ namespace BlocoX_PAF_ECF
         private Button btnPendentes;
         private Button btnProcessados;
         private Button btnEstoque;
+        private Button btnExportar;
         //--------------------------------------------------------------------------------
     }
 }

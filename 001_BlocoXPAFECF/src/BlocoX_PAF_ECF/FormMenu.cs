@@ -60,6 +60,11 @@ namespace BlocoX_PAF_ECF
         {
             new FormEnvioEstoque(this.Ambiente(), this).Show(this);
         }
+
+        private void btnExportar_Click(object sender, EventArgs e)
+        {
+            new FormExportarArquivos().Show(this);
+        }
         //--------------------------------------------------------------------------------
     }
 }
