@@ -85,7 +85,7 @@ namespace FiscoWs
                 catch (Exception ex)
                 {
                     resposta = "<?xml version=\"1.0\" encoding=\"utf-8\"?><s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><s:Fault><faultcode>s:Client</faultcode><faultstring>"
-                        + SecurityElement(ex.Message) + "</faultstring></s:Fault></s:Body></s:Envelope>";
+                        + System.Security.SecurityElement.Escape(ex.Message) + "</faultstring></s:Fault></s:Body></s:Envelope>";
                     contexto.Response.StatusCode = 500;
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(resposta);
@@ -93,11 +93,6 @@ namespace FiscoWs
                 contexto.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 contexto.Response.Close();
             }
-        }
-
-        static string SecurityElement(string texto)
-        {
-            return System.Security.SecurityElement.Escape(texto);
         }
 
         static string Parametro(XmlElement operacao, string nome)
