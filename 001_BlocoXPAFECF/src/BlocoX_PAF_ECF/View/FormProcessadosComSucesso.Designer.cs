@@ -386,7 +386,7 @@ namespace BlocoX_PAF_ECF.View
             this.lblTotalSelecionado.Name = "lblTotalSelecionado";
             this.lblTotalSelecionado.Size = new System.Drawing.Size(256, 33);
             this.lblTotalSelecionado.TabIndex = 21;
-            this.lblTotalSelecionado.Text = "TotalSelecionado";
+            this.lblTotalSelecionado.Text = "000";
             // 
             // label2
             // 
