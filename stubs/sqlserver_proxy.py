@@ -3,7 +3,8 @@
 
 A small TCP proxy in front of PostgreSQL that lets the Painel's SQL Server dialect run unchanged:
 in the PostgreSQL protocol's Query and Parse messages it rewrites `TOP n` to `LIMIT n` (also inside a
-parenthesised subquery) and `ISNULL(` to `COALESCE(`, and it clears the type of text parameters (and
+parenthesised subquery), `ISNULL(` to `COALESCE(` and the procedure call `EXECUTE name a,b` to
+`CALL name(a,b)`, and it clears the type of text parameters (and
 sends their values as text) so that PostgreSQL converts them to the column's type, as SQL Server does.
 Everything else passes through as it is.
 
@@ -17,6 +18,7 @@ import threading
 
 TOP = re.compile(r"\bSELECT(\s+DISTINCT)?\s+TOP\s+(\d+)\s", re.I)
 ISNULL = re.compile(r"\bISNULL\s*\(", re.I)
+EXECUTE = re.compile(r"^\s*EXECUTE\s+(\w+)\s*(.*?)[\s;]*$", re.I | re.S)
 TEXTO = (25, 1043)  # text, varchar
 
 
@@ -27,6 +29,7 @@ def fora_de_aspas(sql):
 
 def reescreve(sql):
     sql = ISNULL.sub("COALESCE(", sql)
+    sql = EXECUTE.sub(r"CALL \1(\2)", sql)
     while True:
         limpo = fora_de_aspas(sql)
         m = TOP.search(limpo)

@@ -173,5 +173,27 @@ namespace BlocoX_PAF_ECF.Tests
             Assert.Contains("<SituacaoTributaria>Presumido</SituacaoTributaria>", estoque);
             Assert.Contains("<Signature", estoque);
         }
+
+        /// <summary>
+        /// Mês sem fechamento: o Painel chama P_EST_FECHA_FILIAL_MES (EXECUTE, pelo stand-in do SQL Server),
+        /// que leva o último fechamento anterior para EST_FECHA_PARCIAL; sem fechamento anterior, a mensagem do Painel.
+        /// </summary>
+        [Fact]
+        public void ExportarEstoque_MesSemFechamentoUsaOFechamentoParcial()
+        {
+            DadosEstoque();
+            BancoTeste.AbreMenu();
+            string pasta = Path.Combine(Environment.CurrentDirectory, "Exportados");
+
+            Assert.True(BuscaDadosController.GeraGravaArquivosBlocoX(1, 1, 0, "31/12/2026", pasta, false));
+            string estoque = File.ReadAllText(Path.Combine(pasta, "EstoqueExportados/1/Estoque-2026-12-31.xml"));
+            Assert.Contains("<DataReferencia>2026-12-31</DataReferencia>", estoque);
+            Assert.Contains("<Quantidade>120,000</Quantidade>", estoque);
+            Assert.Contains("<Quantidade>80,000</Quantidade>", estoque);
+            Assert.Equal(2L, BancoTeste.Valor("SELECT COUNT(*) FROM EST_FECHA_PARCIAL WHERE CD_FILIAL = 1 AND ANO_FECHA = 2026 AND MES_FECHA = 12"));
+
+            var erro = Assert.Throws<Exception>(() => BuscaDadosController.GeraGravaArquivosBlocoX(1, 1, 0, "31/12/2024", pasta, false));
+            Assert.StartsWith("Não foi encontrado o fechamento de estoque", erro.Message);
+        }
     }
 }
