@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -45,7 +46,7 @@ namespace BlocoX_PAF_ECF.Tests
                 INSERT INTO EST_FISCO_ENV (CD_EMP, CD_FILIAL, CD_CTR, CD_CX, DT_REF, STS_ENV, TP_ARQ, ULTIMA_MSG) VALUES
                     (1, 1, 1, 1, '2026-11-02', 0, 0, 'Aguardando'), (1, 1, 2, 1, '2026-11-03', 2, 0, 'Erro'), (1, 1, 1, 2, '2026-11-02', -1, 0, NULL),
                     (1, 1, 2, 2, '2026-11-03', 3, 0, 'Cancelado'), (1, 2, 1, 1, '2026-11-02', -1, 1, NULL), (1, 1, 3, 1, '2019-08-30', -1, 0, NULL);");
-            BancoTeste.AbreMenu();
+            var menu = BancoTeste.AbreMenu();
 
             Func<long, long, bool, bool, long[]> pendentes = (filial, caixa, aguardando, estoque) =>
             {
@@ -65,15 +66,33 @@ namespace BlocoX_PAF_ECF.Tests
             Assert.Equal("Pendente Transmissão", doCaixa[0].sts_env);
             Assert.Equal("Cancelado", doCaixa[1].sts_env);
             Assert.Equal("Arquivo Redução Z", doCaixa[1].tp_arq);
+
+            // Caixa 1 da filial 1, depois "Todas" as filiais e F5: o caixa escondido não filtra mais.
+            using (var tela = new FormPendenteTransmissao(enumTpAmb.Homologacao, menu))
+            {
+                tela.Show();
+                BancoTeste.Controle<ComboBox>(tela, "cbFilial").SelectedItem = 1L;
+                BancoTeste.Controle<ComboBox>(tela, "cbCaixa").SelectedItem = 1L;
+                BancoTeste.Controle<ComboBox>(tela, "cbFilial").SelectedItem = "Todas";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { new KeyEventArgs(Keys.F5) });
+                Assert.Equal("002", BancoTeste.Controle<Label>(tela, "lblTotalExibido").Text);
+            }
         }
 
         [Fact]
         public void Processados_ListaSoOsProcessadosComSucesso()
         {
             BancoTeste.DadosBasicos();
+            var menu = BancoTeste.AbreMenu();
+            // Sem nenhum processado, escolher "Todas" não tem filtro a limpar.
+            using (var vazia = new FormProcessadosComSucesso(enumTpAmb.Homologacao, menu))
+            {
+                vazia.Show();
+                BancoTeste.Controle<ComboBox>(vazia, "cbFilial").SelectedItem = "Todas";
+            }
+
             BancoTeste.Executa(@"INSERT INTO EST_FISCO_ENV (CD_EMP, CD_FILIAL, CD_CTR, CD_CX, DT_REF, NR_RECIBO, STS_ENV, TP_ARQ) VALUES
                 (1, 1, 1, 1, '2026-11-02', 'R1', 1, 0), (1, 1, 2, 1, '2026-11-03', '', 0, 0), (1, 2, 1, 1, '2026-11-02', 'R2', 1, 0), (1, 1, 3, 0, '2025-12-31', 'R3', 1, 1);");
-            var menu = BancoTeste.AbreMenu();
 
             using (var tela = new FormProcessadosComSucesso(enumTpAmb.Homologacao, menu))
             {
@@ -115,11 +134,21 @@ namespace BlocoX_PAF_ECF.Tests
             // O mesmo estoque de novo: o fisco responde 1009 e o envio fica aguardando com o recibo do primeiro.
             string recibo = (string)BancoTeste.Valor("SELECT NR_RECIBO FROM EST_FISCO_ENV WHERE CD_FILIAL = 1");
             var progresso2 = new FormProgressBar(menu);
-            progresso2.PreparBarraDeProgresso(0, 0, 1);
+            progresso2.PreparBarraDeProgresso(0, 1, 2);
             BuscaDadosController.EnviosAoFisco(1, 1, 0, 0, "31/12/2025", "", TipoArquivo.ArqEstoque, StatusBlocoX.PendenteTransmissão, enumTpAmb.Homologacao, ref progresso2);
             Assert.Contains("Erro 1009", BancoTeste.Controle<RichTextBox>(progresso2, "txtVisualLog").Text);
             Assert.Equal(recibo, (string)BancoTeste.Valor("SELECT NR_RECIBO FROM EST_FISCO_ENV WHERE CD_FILIAL = 1 AND CD_CTR = 2"));
             progresso2.Close();
+
+            // Nenhuma filial consolidadora: a lista fica vazia e o envio só avisa.
+            BancoTeste.Executa("UPDATE PRC_FILIAL SET FLAG_CONSOLIDADOR_ATIVO = 0");
+            using (var tela = new FormEnvioEstoque(enumTpAmb.Homologacao, menu))
+            {
+                tela.Show();
+                BancoTeste.Controle<MaskedTextBox>(tela, "mskDtRef").Text = "31/12/2025";
+                var avisos = BancoTeste.FechandoMensagens(() => BancoTeste.Controle<Button>(tela, "btnReprocessar").PerformClick());
+                Assert.Contains(avisos, a => a.Contains("Advertência"));
+            }
         }
 
         [Fact]

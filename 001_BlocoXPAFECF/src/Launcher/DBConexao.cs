@@ -183,7 +183,7 @@ namespace Launcher
                 if (TpProvider == TipoBD.pgSQL)
                 {
                     _sProviderName = "Npgsql";
-                    if (sPasswd.Trim().Length == 0)
+                    if (sPasswd == null || sPasswd.Trim().Length == 0)
                     {
                         _sConnection = "Server=" + sServer + ";Port=" + sPort + ";Database=" + sDataBase + ";User Id=" + sUser + ";";
                     }
@@ -235,7 +235,7 @@ namespace Launcher
             if (_IdbTrn != null)
             {
                 _IdbTrn.Dispose();
-                bStateOpen = false;
+                bStateTrnOpen = false;
             }
         }
         /// <summary>
@@ -255,8 +255,8 @@ namespace Launcher
 
                 if (!bStateTrnOpen)
                 {
-                    bStateTrnOpen = true;
                     _IdbTrn = _IdbCn.BeginTransaction();
+                    bStateTrnOpen = true;
                     GeraLog("begin");
                     return true;
                 }
@@ -278,7 +278,7 @@ namespace Launcher
         /// <returns>Retorna verdadeiro se efetivou a transação</returns>
         public bool CommitTransacion()
         {
-            if (bStateOpen)
+            if (bStateTrnOpen)
             {
                 _IdbTrn.Commit();
                 GeraLog("commit;");
@@ -517,8 +517,8 @@ namespace Launcher
                 }
                 catch (Exception exc)
                 {
-                    exc = null;
                     GeraLog(exc.Message);
+                    exc = null;
                 }
 
                 return true;
@@ -700,7 +700,10 @@ namespace Launcher
                 {
                     ObjParTemp = IclsAcessoDB.ISrvCreateParameter(szParam, DbType.Date, value);
                 }
-                ObjParTemp = IclsAcessoDB.ISrvCreateParameter(szParam, value);
+                else
+                {
+                    ObjParTemp = IclsAcessoDB.ISrvCreateParameter(szParam, value);
+                }
                 ObjParametro.Add(ObjParTemp);
             }
             return szData;
@@ -898,6 +901,8 @@ namespace Launcher
             }
             catch (Exception exp)
             {
+                if (dreader != null)
+                    dreader.Close();
                 GeraLog("Erro:" + exp.Message + "-" + exp.StackTrace);
                 throw new Excecao("Falha ao buscar proximo codigo \n" + exp.Message);
 
@@ -993,6 +998,8 @@ namespace Launcher
             }
             catch (Exception exp)
             {
+                if (dreader != null)
+                    dreader.Close();
                 GeraLog("Erro:" + exp.Message + "\n" + exp.StackTrace);
                 throw new Excecao("Falha ao buscar o valor maximo da chave \n" + exp.Message);
 
@@ -1329,7 +1336,7 @@ namespace Launcher
 
 
                     adapter.SelectCommand = (DbCommand)IclsAcessoDB.ISrvCreateCommand();
-                    adapter.SelectCommand.CommandText = string.Format("SELECT {0} FROM {1} WHERE 1 <> 1", szCampos, Dt.TableName);
+                    adapter.SelectCommand.CommandText = string.Format("SELECT {0} FROM {1} WHERE 1 <> 1", szCampos.TrimEnd(','), Dt.TableName);
                     adapter.SelectCommand.Connection = (System.Data.Common.DbConnection)_IdbCn;
                     if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
                     {
@@ -1358,7 +1365,7 @@ namespace Launcher
                         par = null;
                         if ((Dt.Rows[i][i2] is DateTime) || (Dt.Rows[i][i2].ToString().IsDate()))
                         {
-                            DateTime date = (DateTime)(Dt.Rows[i][i2]);
+                            DateTime date = Convert.ToDateTime(Dt.Rows[i][i2]);
                             par = IclsAcessoDB.ISrvCreateParameter(Dt.Columns[i2].ColumnName, DbType.Date, date.ToString(sDateFormat));
                         }
                         else
@@ -1376,6 +1383,10 @@ namespace Launcher
                     szSQL = szSQL + " WHERE " + szData;
                     dbCmd = IclsAcessoDB.ISrvCreateCommand();
                     dbCmd.Connection = _IdbCn;
+                    if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
+                    {
+                        dbCmd.Transaction = _IdbTrn;
+                    }
                     dbCmd.CommandText = szSQL;
                     for (int i3 = 0; i3 < ObjParametro.Count; i3++)
                     {
@@ -1597,8 +1608,10 @@ namespace Launcher
                 }
 
                 dbCmd.Connection = _IdbCn;
-
-                
+                if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
+                {
+                    dbCmd.Transaction = _IdbTrn;
+                }
 
                 dbCmd.CommandText = inCommand.ToString();
                 if (dbCmd.ExecuteNonQuery() > 0)
@@ -1755,6 +1768,10 @@ namespace Launcher
                     strTemp.Append(" WHERE " + strCrit);
                 }
                 this.GeraLog(strTemp.ToString());
+                if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
+                {
+                    dbCmd.Transaction = _IdbTrn;
+                }
 
                 dbCmd.CommandText = strTemp.ToString();
                 if (dbCmd.ExecuteNonQuery() >= 1)
@@ -2043,6 +2060,10 @@ namespace Launcher
                 }
                 System.Data.IDbCommand dbCmd = _IdbCn.CreateCommand();
                 ClsFuncoes.LogSistema(strSQL.ToString(), false);
+                if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
+                {
+                    dbCmd.Transaction = _IdbTrn;
+                }
                 dbCmd.CommandText = strSQL.ToString().Trim();
                 if (dbCmd.ExecuteNonQuery() >= 1)
                     return true;
@@ -2073,6 +2094,10 @@ namespace Launcher
                 }
                 System.Data.IDbCommand dbCmd = _IdbCn.CreateCommand();
                 ClsFuncoes.LogSistema(strSQL.ToString(), false);
+                if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
+                {
+                    dbCmd.Transaction = _IdbTrn;
+                }
                 dbCmd.CommandText = strSQL.ToString().Trim();
                 if (dbCmd.ExecuteNonQuery() >= 1)
                     return true;

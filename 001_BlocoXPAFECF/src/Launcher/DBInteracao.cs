@@ -55,11 +55,11 @@ namespace Launcher
                     //# Conexão de banco de dados postgree
                     sDateFormat = "yyyy-MM-dd";
 
-                    // Critica does not return here, so decryption runs even with empty values;
                     // passwd is not part of this check.
                     if (server == "" || data == "" || user == "" || port == "")
                     {
                         ClsFuncoes.Critica("Informe os parâmetros de conexão no arquivo " + ClsObjetos.strPDVConfig);
+                        return false;
                     }
 
                     // Config values for pgSQL are always stored encrypted, so every field is
@@ -76,7 +76,7 @@ namespace Launcher
                     if (server == "" || data == "" || user == "" || passwd == "")
                     {
                         ClsFuncoes.Informacao("Configure os parâmetros para conexão com a matriz.");
-                        // Unlike pgSQL, the INI path stops before decrypting when a required value
+                        // As on pgSQL, the INI path stops before decrypting when a required value
                         // is empty.
                         return false;
                     }

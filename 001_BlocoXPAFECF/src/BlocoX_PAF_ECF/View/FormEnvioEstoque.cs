@@ -76,6 +76,13 @@ namespace BlocoX_PAF_ECF.View
                 return;
             }
 
+            // With no branch listed (failed or empty query) there is nothing to send.
+            if (cbFilial.SelectedItem == null)
+            {
+                ClsFuncoes.Advertencia("Nenhuma filial disponível para o envio de estoque.");
+                return;
+            }
+
             // Disabled during the run so a second click cannot start an overlapping submission.
             btnReprocessar.Enabled = false;
 

@@ -63,9 +63,10 @@ namespace BlocoX_PAF_ECF.View
             List<EST_FISCO_ENV> lstFiscoEnv = new List<EST_FISCO_ENV>();
             lblTotalSelecionado.Text = "000";
             lblTotalExibido.Text = "000";
-            // -1 is passed for a branch or register with no selection. The returned value is the
-            // text shown as the displayed total.
-            lblTotalExibido.Text = BuscaDadosController.ObtemListaDePendencias(TipoArquivo.ArqReducaoZ, ref lstFiscoEnv, (cbFilial.SelectedItem == null ? -1 : cbFilial.SelectedItem.ToString().ToLong()), (cbCaixa.SelectedItem == null ? -1 : cbCaixa.SelectedItem.ToString().ToLong()), chkAguardando.Checked, chkArquivosEstoque.Checked);
+            // -1 is passed for a branch or register with no selection, and for the register while
+            // its filter is hidden ("Todas" branches). The returned value is the text shown as the
+            // displayed total.
+            lblTotalExibido.Text = BuscaDadosController.ObtemListaDePendencias(TipoArquivo.ArqReducaoZ, ref lstFiscoEnv, (cbFilial.SelectedItem == null ? -1 : cbFilial.SelectedItem.ToString().ToLong()), (cbCaixa.SelectedItem == null || !cbCaixa.Visible ? -1 : cbCaixa.SelectedItem.ToString().ToLong()), chkAguardando.Checked, chkArquivosEstoque.Checked);
             ds.Dispose();
             // The data source is detached before Rows.Clear, because DataGridView does not allow
             // clearing rows while it is bound.

@@ -100,7 +100,7 @@ namespace BlocoX_PAF_ECF.View
             this.btnReprocessar.Name = "btnReprocessar";
             this.btnReprocessar.Size = new System.Drawing.Size(176, 69);
             this.btnReprocessar.TabIndex = 13;
-            this.btnReprocessar.Text = "&Cancelar Recibo";
+            this.btnReprocessar.Text = "Cancelar &Recibo";
             this.btnReprocessar.UseVisualStyleBackColor = true;
             this.btnReprocessar.Click += new System.EventHandler(this.btnReprocessar_Click);
             // 

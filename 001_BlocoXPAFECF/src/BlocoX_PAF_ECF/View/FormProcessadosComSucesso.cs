@@ -233,7 +233,8 @@ namespace BlocoX_PAF_ECF.View
             {
                 // -1 records "all branches" so the next Load does not restore a branch.
                 ClsFuncoes.cdFilialAnt = -1;
-                bdSource.Filter = string.Empty;
+                if (bdSource != null)
+                    bdSource.Filter = string.Empty;
                 cbCaixa.Visible = false;
                 lblCaixa.Visible = false;
             }

@@ -52,11 +52,10 @@ namespace BlocoX_PAF_ECF.View
         //--------------------------------------------------------------------------------
         public void PreparBarraDeProgresso(int valorInicial, int valorAtual, int valorMaximo)
         {
-            // Value is assigned before Maximum, so valorAtual is checked against the old Maximum.
-            // It throws ArgumentOutOfRangeException if it falls outside that range.
+            // Maximum is assigned before Value, so valorAtual is checked against the new range.
             this.BarraProgresso.Minimum = valorInicial;
-            this.BarraProgresso.Value = valorAtual;
             this.BarraProgresso.Maximum = valorMaximo;
+            this.BarraProgresso.Value = valorAtual;
             // The owner is re-enabled only in btnFechar_Click.
             this.formOwner.Enabled = false;
 

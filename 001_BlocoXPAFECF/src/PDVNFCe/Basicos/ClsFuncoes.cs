@@ -159,12 +159,14 @@ namespace PDVNFCe.Basicos
         //=========================================================================
         public static int ObtemMesesDeDiferenca(DateTime dataIni, DateTime dataFim)
         {
-            // Both end months count. November to February of the next year gives 13 - 11 + 2 = 4.
+            // Both end months count. November to February of the next year gives 13 - 11 + 2 = 4;
+            // each full year in between adds 12.
             int meses = 0;
             if (dataFim.Year > dataIni.Year)
             {
                 meses = 13 - dataIni.Month;
                 meses += dataFim.Month;
+                meses += (dataFim.Year - dataIni.Year - 1) * 12;
             }
             else
                 meses = dataFim.Month - dataIni.Month + 1;
@@ -507,37 +509,39 @@ namespace PDVNFCe.Basicos
                 else
                     aStrDsOperacao = new string[] { strDsOperacao };
 
-                FileStream fs = new FileStream(strPathFile, FileMode.Append);
                 // Crypt2 output is mostly above code 127, so most characters take two or more
                 // bytes in UTF-8.
                 Encoding encoding = new UTF8Encoding(false);
-                StreamWriter MyStr = new StreamWriter(fs, encoding);
-
-                // Every line written, including the separator, goes through Crypt2, so the file
-                // does not read as plain text.
-                if (!booOnLine)
-                    MyStr.WriteLine(Crypt2(new string('-', 100)));
-                else
-                    MyStr.WriteLine(Crypt2("ON LINE " + new string('-', 100)));
-
-                foreach (string strDS in aStrDsOperacao)
+                using (FileStream fs = new FileStream(strPathFile, FileMode.Append))
+                using (StreamWriter MyStr = new StreamWriter(fs, encoding))
                 {
+                    // Every line written, including the separator, goes through Crypt2, so the file
+                    // does not read as plain text.
                     if (!booOnLine)
-                        MyStr.WriteLine(Crypt2(strData + strDS.Trim()));
+                        MyStr.WriteLine(Crypt2(new string('-', 100)));
                     else
-                        MyStr.WriteLine(Crypt2(strData + "-" + strDS.Trim()));
+                        MyStr.WriteLine(Crypt2("ON LINE " + new string('-', 100)));
 
-                    // After the first line, the timestamp is replaced by spaces of the same width,
-                    // so continuation lines of a multi-line message line up under the text.
-                    strData = new string(' ', strData.Length);
+                    foreach (string strDS in aStrDsOperacao)
+                    {
+                        if (!booOnLine)
+                            MyStr.WriteLine(Crypt2(strData + strDS.Trim()));
+                        else
+                            MyStr.WriteLine(Crypt2(strData + "-" + strDS.Trim()));
+
+                        // After the first line, the timestamp is replaced by spaces of the same width,
+                        // so continuation lines of a multi-line message line up under the text.
+                        strData = new string(' ', strData.Length);
+                    }
+
+                    MyStr.Close();
+                    fs.Close();
                 }
-
-                MyStr.Close();
-                fs.Close();
             }
             catch (Exception ex)
             {
-                LogSistema(ex.Message);
+                // Not logged through LogSistema again: a log that cannot be written would recurse.
+                System.Diagnostics.Trace.WriteLine(ex.Message);
             }
         }
 
@@ -1043,10 +1047,11 @@ namespace PDVNFCe.Basicos
             {
                 return blnReturn;
             }
-            int intResultado = 0;
+            // A CPF (11 digits) or CNPJ (14 digits) of the right length has wrong check digits.
+            int intResultado = (LimpaNumeros(CGC_CPF).Length == 11 || LimpaNumeros(CGC_CPF).Length == 14) ? 1 : 0;
             blnReturn = (intResultado != 0);
 
-            if (intResultado != 0)
+            if (intResultado != 0 && blnMsg)
             {
                 Critica("CGC ou CPF Incorreto, Por favor Verifique!");
             }
@@ -1396,9 +1401,9 @@ namespace PDVNFCe.Basicos
                     return false;
                 }
                 // Shifting left by one doubles the digit, and a doubled value above 9 counts as
-                // its digits' sum, so 16 counts 7. For a 16-digit number, every second digit
-                // counting from the right end is doubled, and the rightmost is not.
-                evenOddDigit = dig << ((1 + i) & 1);
+                // its digits' sum, so 16 counts 7. Every second digit counting from the right end
+                // is doubled, and the rightmost is not, whatever the length.
+                evenOddDigit = dig << ((val.Length - i - 1) & 1);
                 sum += evenOddDigit > 9 ? evenOddDigit - 9 : evenOddDigit;
             }
 
@@ -1513,8 +1518,8 @@ namespace PDVNFCe.Basicos
             try
             {
                 // Both values are stored scrambled and must be read back with GetConfig(...,
-                // true). A failure is logged, not thrown, and can leave the first value saved
-                // without the second.
+                // true). A failure is logged and thrown to the caller; it can leave the first
+                // value saved without the second.
                 SetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.ProximaNumeracaoNota, numeracao, true);
                 SetConfig(PDVXML.OutrosParametros, PDVXML.SecaoOutrosParametros.SerieNota, serie, true);
                 LogSistema("Informações da emissão de notas salvas com sucesso.");
@@ -1523,6 +1528,7 @@ namespace PDVNFCe.Basicos
             {
                 LogSistema("Falha ao salvar informações da emissão de notas.");
                 LogSistema(ex.StackTrace);
+                throw;
             }
         }
 

@@ -109,11 +109,10 @@ namespace PDVNFCe.Basicos
             {
                 return "";
             }
-            // The guard checks only the length, not intStart plus the length, so Substring can
-            // still throw when the start is far along.
-            if (intLen > strTexto.Length)
+            // A length that runs past the end returns the available tail from intStart.
+            if (intStart + intLen > strTexto.Length)
             {
-                return strTexto;
+                return strTexto.Substring(intStart);
             }
             return strTexto.Substring(intStart, intLen);
         }

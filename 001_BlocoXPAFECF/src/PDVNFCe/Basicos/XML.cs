@@ -14,10 +14,10 @@ namespace PDVNFCe.Basicos
         public static string DadosDTef { get { return ObtemNomeSecao(); } }
         public static string OutrosParametros { get { return ObtemNomeSecao(); } }
         /// <summary>
-        /// Frame 1 is the calling property getter, so stripping "get_" from "get_ServerDB" yields
-        /// "ServerDB".
+        /// The compiler passes the calling property's name, so ServerDB yields "ServerDB" even when
+        /// the getter is inlined.
         /// </summary>
-        private static string ObtemNomeSecao() { return new System.Diagnostics.StackFrame(1).GetMethod().Name.Replace("get_", string.Empty); }
+        private static string ObtemNomeSecao([System.Runtime.CompilerServices.CallerMemberName] string nome = "") { return nome; }
 
         public static SecaoServerDB SecaoServerDB = new SecaoServerDB();
         public static SecaoImpressora SecaoImpressora = new SecaoImpressora();
@@ -33,10 +33,10 @@ namespace PDVNFCe.Basicos
     public abstract class Secao
     {
         /// <summary>
-        /// This uses the same frame lookup as the section names, so the tag is whatever the calling
-        /// getter is called.
+        /// This takes the caller's name the same way as the section names, so the tag is whatever
+        /// the calling property is called.
         /// </summary>
-        protected string ObtemNomeTag() { return new System.Diagnostics.StackFrame(1).GetMethod().Name.Replace("get_", string.Empty); }
+        protected string ObtemNomeTag([System.Runtime.CompilerServices.CallerMemberName] string nome = "") { return nome; }
     }
 
     public class SecaoServerDB : Secao
