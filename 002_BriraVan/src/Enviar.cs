@@ -151,8 +151,9 @@ namespace BriraVan
                 // fails on the existing file.
                 string nomeDoArquivoZIP = DateTime.Now.ToString().Replace("/", "").Replace(":", "").Replace(" ", "") + ".zip";
 
-                // The ARQ_REQUISITO_XXVI folder under the working directory is not created here;
-                // CreateFromDirectory throws if it is absent.
+                // The ARQ_REQUISITO_XXVI folder under the working directory is created on the first
+                // call, since CreateFromDirectory needs it.
+                Directory.CreateDirectory(Environment.CurrentDirectory + "/ARQ_REQUISITO_XXVI");
                 string arquivoZip = Path.Combine(Environment.CurrentDirectory + "/ARQ_REQUISITO_XXVI", nomeDoArquivoZIP);
                 ZipFile.CreateFromDirectory(caminhoDaPasta, arquivoZip);
 
@@ -317,6 +318,7 @@ namespace BriraVan
         public FiscoResposta Consultar(string Recibo, int cUF, enumTpAmb eTpAmb)
         {
             FiscoResposta Resposta = new FiscoResposta();
+            clsGerarXML XML = null;
 
             try
             {
@@ -324,7 +326,7 @@ namespace BriraVan
 
                 Manutencao Manutencao = new Manutencao();
                 Manutencao.Mensagem.Recibo = Recibo;
-                clsGerarXML XML = new clsGerarXML();
+                XML = new clsGerarXML();
                 XML.GerarXmlManutencao(Manutencao, "ConsultarProcessamentoArquivo");
 
                 clsValidar ValidarXML = new clsValidar();
@@ -345,6 +347,10 @@ namespace BriraVan
             }
             catch (Exception ex)
             {
+                // The temporary signed message is removed on failure too.
+                if (XML != null && File.Exists(XML.sDirArqXML))
+                    File.Delete(XML.sDirArqXML);
+
                 Resposta.Codigo = 999;
                 Resposta.Mensagem = ex.Message;
                 Resposta.Recibo = string.Empty;
@@ -579,6 +585,8 @@ namespace BriraVan
             }
             catch (CertificadoNotFoundException)
             {
+                // No certificate found: the one of an earlier call must not sign this one.
+                Basicos.clsObjetos.x509Cert = null;
             }
             catch (Exception Ex)
             {

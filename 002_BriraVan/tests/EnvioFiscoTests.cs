@@ -55,6 +55,7 @@ namespace BriraVan.Tests
             Assert.Contains("Erro 1009: Um arquivo idêntico a este já foi recepcionado anteriormente.", repetido.Mensagem);
             Assert.Contains("está processado com sucesso.", repetido.Mensagem);
             Assert.Equal(envio.Recibo, repetido.Recibo);
+            Assert.Contains("1009", File.ReadAllText(repetido.CaminhoXML));
         }
 
         [Fact]
@@ -77,15 +78,20 @@ namespace BriraVan.Tests
         {
             string recibo = EnviaReducaoZ();
             string aguardando = EnviaReducaoZ();
-            Assert.Equal(1, enviar.Consultar(recibo, SC, Homologacao).Codigo);
+            FiscoResposta consulta = enviar.Consultar(recibo, SC, Homologacao);
+            Assert.Equal(1, consulta.Codigo);
 
             FiscoResposta reprocessado = enviar.Reprocessar(recibo, "TESTE", SC, Homologacao);
             Assert.Equal(0, reprocessado.Codigo);
-            Assert.Equal(1, enviar.Consultar(recibo, SC, Homologacao).Codigo);
+            FiscoResposta novaConsulta = enviar.Consultar(recibo, SC, Homologacao);
+            Assert.Equal(1, novaConsulta.Codigo);
+            // A segunda resposta do mesmo recibo vai para outro arquivo, e é esse o informado.
+            Assert.NotEqual(consulta.CaminhoXML, novaConsulta.CaminhoXML);
+            Assert.True(File.Exists(novaConsulta.CaminhoXML));
 
-            FiscoResposta cancelado = enviar.CancelarArquivo(recibo, "TESTE", SC, Homologacao);
+            FiscoResposta cancelado = enviar.CancelarArquivo(recibo, "CANCELAMENTO POR DUPLICAÇÃO", SC, Homologacao);
             Assert.Equal(3, cancelado.Codigo);
-            Assert.Contains("Cancelado", cancelado.CodigoDescricao);
+            Assert.Contains("Cancelado. Motivo: CANCELAMENTO POR DUPLICAÇÃO", cancelado.CodigoDescricao);
 
             FiscoResposta recusado = enviar.CancelarArquivo(aguardando, "TESTE", SC, Homologacao);
             Assert.Contains("Somente arquivos processadas com sucesso podem ser cancelados!", recusado.CodigoDescricao);
@@ -120,7 +126,9 @@ namespace BriraVan.Tests
         [Fact]
         public void EnviarRequisitoXXVI_CompactaEEnviaQuandoPedido()
         {
-            Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, "ARQ_REQUISITO_XXVI"));
+            string requisitos = Path.Combine(Environment.CurrentDirectory, "ARQ_REQUISITO_XXVI");
+            if (Directory.Exists(requisitos))
+                Directory.Delete(requisitos, true);
             string pasta = ExportarArquivosTests.NovaPasta();
             Directory.CreateDirectory(pasta);
             File.WriteAllText(Path.Combine(pasta, "requisito.txt"), "requisito XXVI " + Guid.NewGuid());

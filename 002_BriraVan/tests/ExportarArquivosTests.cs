@@ -92,6 +92,12 @@ namespace BriraVan.Tests
             Assert.Equal("ARROZ TIPO 1", dados.SelectSingleNode("TotalizadoresParciais/TotalizadorParcial[Nome='T18,00']/ProdutosServicos/Produto/Descricao").InnerText);
             Assert.Equal("15,50", dados.SelectSingleNode("TotalizadoresParciais/TotalizadorParcial[Nome='01S05,00']/ProdutosServicos/Servico/ValorTotalLiquido").InnerText);
             Assert.True(AssinaturaConfere(doc));
+
+            // Com o schema instalado, o arquivo assinado é validado por ele: um que não confere não é exportado.
+            string xsd = Path.Combine(Environment.CurrentDirectory, "ReducaoZ.xsd");
+            File.WriteAllText(xsd, "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='ReducaoZ' type='xs:string'/></xs:schema>");
+            try { Assert.False(NovoEnviar(pasta).GerarExportarArquivoReducaoZ(NovaReducaoZ(), pasta, 3, 6, "01/12/2026")); }
+            finally { File.Delete(xsd); }
         }
 
         [Fact]
@@ -124,8 +130,9 @@ namespace BriraVan.Tests
         {
             string pasta = NovaPasta();
             var enviar = NovoEnviar(pasta);
+            Assert.True(enviar.GerarExportarArquivoEstoque(NovoEstoque(), pasta, 3, "31/12/2026"));
+            // O certificado da chamada anterior não assina esta.
             enviar.CaminhoCertificado = Path.Combine(pasta, "inexistente.pfx");
-            Basicos.clsObjetos.x509Cert = null;
             Assert.False(enviar.GerarExportarArquivoEstoque(NovoEstoque(), pasta, 3, "31/12/2026"));
         }
     }

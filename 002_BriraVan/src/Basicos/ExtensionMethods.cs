@@ -100,9 +100,9 @@ namespace BriraVan.Basicos
 	    {
 			string retorno = "";
 			if (strTexto == null) { return retorno; }
-			else if (intLen > strTexto.Length)
+			else if (intStart + intLen > strTexto.Length)
 			{
-				return strTexto;
+				return strTexto.Substring(intStart);
 			}
 			else
 			{

@@ -21,8 +21,9 @@ namespace BriraVan.WebService
         private string strErro;
 
         /// <summary>
-        /// Signs the file in place under TagAssinatura with the shared certificate. It then throws
-        /// if CodigoRetorno, left by the last validation, is not 0.
+        /// Signs the file in place under TagAssinatura with the shared certificate, validates the
+        /// signed file against ArquivoSchema when that schema is installed, and throws if
+        /// CodigoRetorno is not 0.
         /// </summary>
         public void ValidarAssinarXML(string sDirXML)
         {
@@ -46,6 +47,8 @@ namespace BriraVan.WebService
             {
                 try
                 {
+                    if (File.Exists(ArquivoSchema))
+                        Validar(sDirXML, ArquivoSchema);
                     if (CodigoRetorno != 0)
                     {
                         throw new Exception(RetornoString);

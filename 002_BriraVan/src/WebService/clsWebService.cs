@@ -86,8 +86,8 @@ namespace BriraVan.WebService
 
         /// <summary>
         /// Zips the file, sends it as base64, and saves the reply as "&lt;name&gt;-transmitir.xml".
-        /// If a file by that name exists, LerXMLReducao picks another name. CaminhoXML is still set
-        /// to the first name, not the one actually written.
+        /// If a file by that name exists, another name is picked first, and CaminhoXML is the one
+        /// actually written.
         /// </summary>
         public FiscoResposta Enviar(string sDirArqXML)
         {
@@ -105,7 +105,7 @@ namespace BriraVan.WebService
 
             // Replace changes every ".xml" in the path, directory names included. For example,
             // "c:\\x.xml.d\\a.xml" becomes "c:\\x-transmitir.xml.d\\a-transmitir.xml".
-            sDirArqXML = sDirArqXML.Replace(".xml", "-transmitir.xml");
+            sDirArqXML = clsFuncoes.RetornaNomeArquivoSemSobrescrever(sDirArqXML.Replace(".xml", "-transmitir.xml"));
 
             FiscoResposta oRet = LerXML(sXMLRet, enumTpOperacao.EnvioReducaoZ, sDirArqXML);
             oRet.CaminhoXML = sDirArqXML;
@@ -130,7 +130,7 @@ namespace BriraVan.WebService
 
             sXMLRet = xmlRet.GetElementsByTagName("ConsultarProcessamentoArquivoResult").Item(0).InnerText;
 
-            sDirArqXML = sDirArqXML.Replace(".xml", "-result.xml");
+            sDirArqXML = clsFuncoes.RetornaNomeArquivoSemSobrescrever(sDirArqXML.Replace(".xml", "-result.xml"));
 
             FiscoResposta oRet = LerXML(sXMLRet, enumTpOperacao.ConsultaArquivo, sDirArqXML);
             oRet.CaminhoXML = sDirArqXML;
@@ -144,7 +144,7 @@ namespace BriraVan.WebService
         /// </summary>
         public FiscoResposta ConsultarPendencias(string xmlPendencia, string sDirArqXML)
         {
-            sDirArqXML = sDirArqXML.Replace(".xml", "-result.xml");
+            sDirArqXML = clsFuncoes.RetornaNomeArquivoSemSobrescrever(sDirArqXML.Replace(".xml", "-result.xml"));
             string xml = this.ConsultarPendenciasXML(xmlPendencia);
             FiscoResposta oRet = LerXML(xml, enumTpOperacao.ConsultarPendenciasContribuinte, sDirArqXML);
             oRet.CaminhoXML = sDirArqXML;
@@ -348,8 +348,8 @@ namespace BriraVan.WebService
             oRet.Mensagem = string.Empty;
 
             oRet.Codigo = oReturn.SituacaoOperacaoCodigo;
-            // The "(Erro ao enviar)" suffix is added whatever the code is, including success.
-            oRet.CodigoDescricao = oReturn.SituacaoOperacaoDescricao + "(Erro ao enviar)";
+            // As in LerXMLConsulta, the "(Erro ao enviar)" suffix marks a rejected request only.
+            oRet.CodigoDescricao = oReturn.SituacaoOperacaoDescricao + (oReturn.SituacaoOperacaoCodigo > 0 ? "(Erro ao enviar)" : "");
             // Replaces the empty Mensagem set above with the full reply XML, so callers can parse
             // it themselves.
             oRet.Mensagem = sXML;
@@ -411,9 +411,12 @@ namespace BriraVan.WebService
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 
             var request = (HttpWebRequest)WebRequest.Create(sURL);
+            // Certificado do cliente para a autenticação TLS exigida pelo serviço.
+            if (certificado != null)
+                request.ClientCertificates.Add(certificado);
 
-            // Criar o pacote SOAP com corpo da mensagem.
-            byte[] byteArray = Encoding.ASCII.GetBytes(soapEnvelopeXml.OuterXml);
+            // Criar o pacote SOAP com corpo da mensagem, em UTF-8 como diz o cabeçalho.
+            byte[] byteArray = Encoding.UTF8.GetBytes(soapEnvelopeXml.OuterXml);
 
             // Definir cabeçalho HTTP.
             request.Timeout = clsObjetos.Timeout;
@@ -422,7 +425,7 @@ namespace BriraVan.WebService
             request.ContentType = "text/xml; charset=\"utf-8\"; action=" + sURL + "/" + sAction;
             request.Method = "POST";
             // ContentLength must equal the encoded byte count, not the string length. The two
-            // differ for any character outside the encoding.
+            // differ for any character that takes more than one byte.
             request.ContentLength = byteArray.Length;
 
             // The body must be fully written and the stream closed before GetResponse. A non-2xx
@@ -452,9 +455,11 @@ namespace BriraVan.WebService
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 
             var WebRequest = (HttpWebRequest)System.Net.WebRequest.Create(sURL);
+            if (certificado != null)
+                WebRequest.ClientCertificates.Add(certificado);
 
-            // Criar o pacote SOAP com corpo da mensagem.
-            byte[] buffer = Encoding.ASCII.GetBytes(soapEnvelopeXml.OuterXml);
+            // Criar o pacote SOAP com corpo da mensagem, em UTF-8 como diz o cabeçalho.
+            byte[] buffer = Encoding.UTF8.GetBytes(soapEnvelopeXml.OuterXml);
 
             // Definir cabeçalho HTTP.
             WebRequest.Timeout = clsObjetos.Timeout;
@@ -524,9 +529,9 @@ namespace BriraVan.WebService
             strXml.Replace("<", "&lt;");
             strXml.Replace(">", "&gt;");
 
-            // The formatted string is passed to AppendFormat as the format. Any "{" or "}" in the
-            // escaped file content would make it throw FormatException.
-            strBdr.AppendFormat(string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?>
+            // The formatted string is appended as it is, so "{" or "}" in the file content stay
+            // plain text.
+            strBdr.Append(string.Format(@"<?xml version=""1.0"" encoding=""utf-8""?>
                                                 <soap:Envelope xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"" xmlns:xsd=""http://www.w3.org/2001/XMLSchema"" xmlns:soap=""http://schemas.xmlsoap.org/soap/envelope/"">
 	                                                <soap:Body>
 		                                                <Validar xmlns=""http://tempuri.org/"">
@@ -558,7 +563,7 @@ namespace BriraVan.WebService
             // tag is sent empty.
             if (ehZipado)
             {
-                string pathZipado = sDirXML.Replace(".xml", ".zip");
+                string pathZipado = Path.ChangeExtension(sDirXML, ".zip");
 
                 if (!sDirXML.ToLower().Contains(".zip"))
                 {
@@ -591,6 +596,7 @@ namespace BriraVan.WebService
                     catch (Exception ex)
                     {
                         string msg = ex.Message;
+                        throw new Exception("Falha ao compactar o XML. Erro: " + msg);
                     }
 
                     // Reads back the zip written above once the archive is disposed, because only
@@ -644,7 +650,7 @@ namespace BriraVan.WebService
 
             StringBuilder strXml = new StringBuilder();
 
-            string pathZipado = sDirXML.Replace(".xml", ".zip");
+            string pathZipado = Path.ChangeExtension(sDirXML, ".zip");
 
             // A path already containing ".zip" is sent as it is, without zipping again.
             if (!sDirXML.ToLower().Contains(".zip"))
@@ -674,6 +680,7 @@ namespace BriraVan.WebService
                 catch (Exception ex)
                 {
                     string msg = ex.Message;
+                    throw new Exception("Falha ao compactar o XML. Erro: " + msg);
                 }
 
                 using (FileStream zFile = new FileStream(pathZipado, FileMode.Open))
