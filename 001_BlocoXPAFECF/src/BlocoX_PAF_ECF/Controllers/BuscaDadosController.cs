@@ -1268,6 +1268,9 @@ namespace BlocoX_PAF_ECF.Controllers
                                     msgHistorico.AppendLine("--------------------------");
                                     frmProgresso.AddLogProgresso(msgHistorico.ToString());
 
+                                    // Fecha o passo na barra e limpa o 403, como no fim do envio.
+                                    frmProgresso.erro403 = false;
+                                    frmProgresso.AddProgressBar(1);
                                     return;
                                 }
                                 else
