@@ -533,9 +533,6 @@ namespace PDVNFCe.Basicos
                         // so continuation lines of a multi-line message line up under the text.
                         strData = new string(' ', strData.Length);
                     }
-
-                    MyStr.Close();
-                    fs.Close();
                 }
             }
             catch (Exception ex)
@@ -1048,7 +1045,7 @@ namespace PDVNFCe.Basicos
                 return blnReturn;
             }
             // A CPF (11 digits) or CNPJ (14 digits) of the right length has wrong check digits.
-            int intResultado = (LimpaNumeros(CGC_CPF).Length == 11 || LimpaNumeros(CGC_CPF).Length == 14) ? 1 : 0;
+            int intResultado = new[] { 11, 14 }.Contains(LimpaNumeros(CGC_CPF).Length) ? 1 : 0;
             blnReturn = (intResultado != 0);
 
             if (intResultado != 0 && blnMsg)
