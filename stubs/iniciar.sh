@@ -21,10 +21,10 @@ fi
 psql_() { "$PGBIN/psql" -h 127.0.0.1 -p "$PGPORT" -U postgres -v ON_ERROR_STOP=1 -q "$@"; }
 if ! psql_ -d blocox -c "select 1" >/dev/null 2>&1; then
     psql_ -d postgres -c "CREATE DATABASE blocox"
-    psql_ -d blocox -f "$raiz/001_BlocoXPAFECF/banco/BlocoX.sql"
+    psql_ -d blocox -f "$raiz/BlocoX_PAF_ECF/banco/BlocoX.sql"
 fi
 psql_ -d postgres -c "DROP DATABASE IF EXISTS blocox_teste WITH (FORCE)" -c "CREATE DATABASE blocox_teste"
-psql_ -d blocox_teste -f "$raiz/001_BlocoXPAFECF/banco/BlocoX.sql"
+psql_ -d blocox_teste -f "$raiz/BlocoX_PAF_ECF/banco/BlocoX.sql"
 
 if ! (exec 3<>/dev/tcp/127.0.0.1/$PROXY) 2>/dev/null; then
     nohup python3 "$aqui/sqlserver_proxy.py" "$PROXY" "$PGPORT" >/tmp/blocox-proxy.log 2>&1 &
