@@ -354,23 +354,23 @@ namespace BlocoX_PAF_ECF.Controllers
                     // nothing is cancelled.
                     string strRecibo = "Recibo(a): ";
 
-                    int OBJ = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
+                    int posRecibo = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
 
-                    if (OBJ == 0)
+                    if (posRecibo == 0)
                     {
                         strRecibo = "Recibo (a):";
 
-                        OBJ = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
+                        posRecibo = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
                     }
 
-                    if (OBJ == 0)
+                    if (posRecibo == 0)
                     {
                         return 0;
                     }
 
                     // The receipt is read as the 36 characters that follow the label.
-                    int START = OBJ + strRecibo.Length - 1;
-                    string RECIBO = msgErro.Mid(START, 36);
+                    int inicioRecibo = posRecibo + strRecibo.Length - 1;
+                    string recibo = msgErro.Mid(inicioRecibo, 36);
                     dsValoresGT = new DataSet();
                     string strColunas = " EST_FISCO_ENV.CD_EMP, EST_FISCO_ENV.CD_FILIAL, EST_FISCO_ENV.CD_CTR, EST_FISCO_ENV.CD_CX, EST_FISCO_ENV.DT_REF ";
 
@@ -384,11 +384,11 @@ namespace BlocoX_PAF_ECF.Controllers
                     string strWhere = $" EST_FISCO_ENV.CD_EMP = {codigoEmpresa}";
                     strWhere += $" AND EST_FISCO_ENV.CD_FILIAL = {codigoFilial}";
                     strWhere += $" AND EST_FISCO_ENV.CD_CX = {nrCaixa}";
-                    strWhere += " AND EST_FISCO_ENV.NR_RECIBO = '" + RECIBO.Replace("'", "''") + "'";
+                    strWhere += " AND EST_FISCO_ENV.NR_RECIBO = '" + recibo.Replace("'", "''") + "'";
 
                     // The cancellation is requested before the local lookup, so it reaches the
                     // service even when no local row carries that receipt.
-                    BriraVan.XML.FiscoResposta FiscoRetorno = CancelarArquivo(RECIBO, "CANCELAMENTO VIA PAINEL BLOCO X DEVIDO ERRO 3010", 42, tipoAmbiente.GetHashCode());
+                    BriraVan.XML.FiscoResposta FiscoRetorno = CancelarArquivo(recibo, "CANCELAMENTO VIA PAINEL BLOCO X DEVIDO ERRO 3010", 42, tipoAmbiente.GetHashCode());
 
                     if (ClsObjetos.CN.getReg(ref dsValoresGT, strTabelas, strColunas, strWhere))
                     {
@@ -400,7 +400,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                 // counts as a confirmed cancellation. AlteraDadosFisco is called
                                 // with colocaCanceladoPendente set to true, which puts the row
                                 // back to pending with no receipt.
-                                if (FiscoRetorno.Codigo == 3 && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
+                                if (FiscoRetorno.Codigo == StatusBlocoX.Cancelado.GetHashCode() && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
                                 {
                                     EST_FISCO_ENV estCancela = new EST_FISCO_ENV()
                                     {
@@ -410,7 +410,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                         cd_cx = dr["CD_CX"].ToLong(),
                                         dt_ref = dr["DT_REF"].ToDate(),
                                         nr_recibo = FiscoRetorno.Recibo,
-                                        sts_ultimo_env = 1,
+                                        sts_ultimo_env = StatusBlocoX.ProcessadoComSucesso.GetHashCode(),
                                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                                     };
 
@@ -429,7 +429,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                         dt_ref = dr["DT_REF"].ToDate(),
                                         nr_recibo = "",
                                         sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString(),
-                                        sts_ultimo_env = 2,
+                                        sts_ultimo_env = StatusBlocoX.ErroProcessamento.GetHashCode(),
                                         xml_fisco = "",
                                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                                     };
@@ -461,12 +461,12 @@ namespace BlocoX_PAF_ECF.Controllers
             {
                 if (msgErro.Contains("Erro " + ErrosFisco.ErroValorVendaBrutaDiaria.GetHashCode()))
                 {
-                    string strRecibo = "Resultado da soma dos valores: R$ ";
+                    string strSoma = "Resultado da soma dos valores: R$ ";
 
-                    int OBJ = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
+                    int posSoma = Strings.InStr(1, msgErro, strSoma, CompareMethod.Binary);
 
-                    int START = OBJ + strRecibo.Length - 1;
-                    double valorVendaBruta = (msgErro.Mid(START, (msgErro.Length - START))).ToDouble();
+                    int inicioSoma = posSoma + strSoma.Length - 1;
+                    double valorVendaBruta = msgErro.Mid(inicioSoma, msgErro.Length - inicioSoma).ToDouble();
 
                     if (valorVendaBruta > 0)
                     {
@@ -512,11 +512,7 @@ namespace BlocoX_PAF_ECF.Controllers
 
                 foreach (DataRow item in dsValoresGT.Tables[0].Rows)
                 {
-                    double VlrGTIni = item["VLR_GT_INI"].ToDouble();
-
                     double VlrGTFin = item["VLR_GT_FIN"].ToDouble();
-
-                    double VlrVendaBruta = item["VLR_VEND_BRUTA"].ToDouble();
 
                     if (indQtLinhas == 0)
                     {
@@ -579,16 +575,16 @@ namespace BlocoX_PAF_ECF.Controllers
             {
                 #region Erro 3007 - CRZ Maior que esperado
 
-                string strRecibo = "com CRZ ";
-                string endPos = " e data de referência";
+                string strInicioCRZ = "com CRZ ";
+                string strFimCRZ = " e data de referência";
 
-                int startPos = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
-                int endPos1 = Strings.InStr(1, msgErro, endPos, CompareMethod.Binary);
+                int startPos = Strings.InStr(1, msgErro, strInicioCRZ, CompareMethod.Binary);
+                int endPos = Strings.InStr(1, msgErro, strFimCRZ, CompareMethod.Binary);
 
                 // The CRZ the service reports sits between "com CRZ " and " e data de referência".
                 // InStr is 1-based and gives 0 when a label is absent, so both labels must be
                 // present for a numeric value to come out.
-                strCRZ = msgErro.Mid(startPos + strRecibo.Length - 1, endPos1 - startPos - strRecibo.Length);
+                strCRZ = msgErro.Mid(startPos + strInicioCRZ.Length - 1, endPos - startPos - strInicioCRZ.Length);
 
                 if (strCRZ.IsNumeric())
                 {
@@ -627,7 +623,7 @@ namespace BlocoX_PAF_ECF.Controllers
                             DataRow dr = zCancela.Tables[0].Rows[0];
                             if (FiscoRetorno != null)
                             {
-                                if (FiscoRetorno.Codigo == 3 && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
+                                if (FiscoRetorno.Codigo == StatusBlocoX.Cancelado.GetHashCode() && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
                                 {
                                     EST_FISCO_ENV estCancela = new EST_FISCO_ENV()
                                     {
@@ -637,7 +633,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                         cd_cx = nrCaixa,
                                         dt_ref = dr["DT_REF"].ToDate(),
                                         nr_recibo = FiscoRetorno.Recibo,
-                                        sts_ultimo_env = 1,
+                                        sts_ultimo_env = StatusBlocoX.ProcessadoComSucesso.GetHashCode(),
                                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                                     };
                                     StringBuilder msgRetorno = new StringBuilder("");
@@ -654,7 +650,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                         dt_ref = dr["DT_REF"].ToDate(),
                                         nr_recibo = "",
                                         sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString(),
-                                        sts_ultimo_env = 2,
+                                        sts_ultimo_env = StatusBlocoX.ErroProcessamento.GetHashCode(),
                                         xml_fisco = "",
                                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                                     };
@@ -682,13 +678,13 @@ namespace BlocoX_PAF_ECF.Controllers
                 #region Erro 3008 - CRZ Menor que o esperado
 
                 // Aumenta 1 no sequencial de crz da redução.
-                string strRecibo = "com CRZ ";
-                string endPos = " e data de referência";
+                string strInicioCRZ = "com CRZ ";
+                string strFimCRZ = " e data de referência";
 
-                int startPos = Strings.InStr(1, msgErro, strRecibo, CompareMethod.Binary);
-                int endPos1 = Strings.InStr(1, msgErro, endPos, CompareMethod.Binary);
+                int startPos = Strings.InStr(1, msgErro, strInicioCRZ, CompareMethod.Binary);
+                int endPos = Strings.InStr(1, msgErro, strFimCRZ, CompareMethod.Binary);
 
-                strCRZ = msgErro.Mid(startPos + strRecibo.Length - 1, endPos1 - startPos - strRecibo.Length);
+                strCRZ = msgErro.Mid(startPos + strInicioCRZ.Length - 1, endPos - startPos - strInicioCRZ.Length);
 
                 if (strCRZ.IsNumeric())
                 {
@@ -710,10 +706,10 @@ namespace BlocoX_PAF_ECF.Controllers
                 {
                     string reciboAnterior = msgErro.Mid(Strings.InStr(msgErro, " já processada com sucesso é ", CompareMethod.Binary) + " já processada com sucesso é ".Length - 1, 36);
 
-                    StringBuilder SQLSelectRecponderior = new StringBuilder("SELECT DT_ECF, CONT_RED_Z FROM EST_FISCO_ENV INNER JOIN PDV_MAPA_RESUMO ON EST_FISCO_ENV.CD_EMP = PDV_MAPA_RESUMO.CD_EMP AND EST_FISCO_ENV.CD_FILIAL = PDV_MAPA_RESUMO.CD_FILIAL AND EST_FISCO_ENV.CD_CX = PDV_MAPA_RESUMO.CD_CX  AND EST_FISCO_ENV.DT_REF = PDV_MAPA_RESUMO.DT_ECF WHERE NR_RECIBO = '" + reciboAnterior.Replace("'", "''") + "' and EST_FISCO_ENV.cd_filial = " + codigoFilial + " and EST_FISCO_ENV.cd_cx = " + nrCaixa);
+                    StringBuilder SQLSelectEnvioAnterior = new StringBuilder("SELECT DT_ECF, CONT_RED_Z FROM EST_FISCO_ENV INNER JOIN PDV_MAPA_RESUMO ON EST_FISCO_ENV.CD_EMP = PDV_MAPA_RESUMO.CD_EMP AND EST_FISCO_ENV.CD_FILIAL = PDV_MAPA_RESUMO.CD_FILIAL AND EST_FISCO_ENV.CD_CX = PDV_MAPA_RESUMO.CD_CX  AND EST_FISCO_ENV.DT_REF = PDV_MAPA_RESUMO.DT_ECF WHERE NR_RECIBO = '" + reciboAnterior.Replace("'", "''") + "' and EST_FISCO_ENV.cd_filial = " + codigoFilial + " and EST_FISCO_ENV.cd_cx = " + nrCaixa);
 
                     DataSet dataSetEnvAnterior = new DataSet();
-                    if (ClsObjetos.CN.getReg(ref dataSetEnvAnterior, SQLSelectRecponderior, eTpExecuteSql.SQLText))
+                    if (ClsObjetos.CN.getReg(ref dataSetEnvAnterior, SQLSelectEnvioAnterior, eTpExecuteSql.SQLText))
                     {
                         DataRow dr = dataSetEnvAnterior.Tables[0].Rows[0];
 
@@ -814,14 +810,14 @@ namespace BlocoX_PAF_ECF.Controllers
                 if (origemChamada == "FormErroProcessamento")
                 {
 
-                    //Verifica se o erro foi o erro 3001.
-                    double valorVendaBrutaCorrigigo = VerificaCorrigeTotalVendaBrutaDiaria(msgErro, codigoEmpresa, codigoFilial, nrCaixa, dataConsulta.PreparaDataConsulta(), rdz.CRZ);
+                    // Verifica se o erro foi o 3012 - valor da venda bruta diária.
+                    double valorVendaBrutaCorrigido = VerificaCorrigeTotalVendaBrutaDiaria(msgErro, codigoEmpresa, codigoFilial, nrCaixa, dataConsulta.PreparaDataConsulta(), rdz.CRZ);
 
                     // The gross-sales fix runs before the GT fix, so the GT sent below adds the
                     // corrected gross sales.
-                    if (valorVendaBrutaCorrigigo > 0)
+                    if (valorVendaBrutaCorrigido > 0)
                     {
-                        rdz.VendaBrutaDiaria = valorVendaBrutaCorrigigo;
+                        rdz.VendaBrutaDiaria = valorVendaBrutaCorrigido;
 
                         //Atualiza os próximos registros GT.
                         CorrigeGTsPosteriores(codigoEmpresa, codigoFilial, nrCaixa, dataConsulta.PreparaDataConsulta());
@@ -914,13 +910,13 @@ namespace BlocoX_PAF_ECF.Controllers
                                     // its receipt cancelled at the tax service. On a confirmed
                                     // cancellation the row is reset to pending so that it is sent
                                     // again with the new number.
-                                    if (dr["sts_env"].ToLong().Equals(1))//Está em processamento.
+                                    if (dr["sts_env"].ToLong().Equals(StatusBlocoX.ProcessadoComSucesso.GetHashCode()))//Está em processamento.
                                     {
                                         // Corrige o CRZ no Fisco.
                                         BriraVan.XML.FiscoResposta FiscoRetorno = CancelarArquivo(dr["NR_RECIBO"].ToString(), "CANCELAMENTO SEFAZ", 42, tipoAmbiente.GetHashCode());
                                         if (FiscoRetorno != null)
                                         {
-                                            if (FiscoRetorno.Codigo == 3 && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
+                                            if (FiscoRetorno.Codigo == StatusBlocoX.Cancelado.GetHashCode() && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
                                             {
                                                 EST_FISCO_ENV estCancela = new EST_FISCO_ENV()
                                                 {
@@ -930,8 +926,8 @@ namespace BlocoX_PAF_ECF.Controllers
                                                     cd_cx = cd_cx,
                                                     dt_ref = dr["DT_REF"].ToDate(),
                                                     nr_recibo = FiscoRetorno.Recibo,
-                                                    sts_ultimo_env = 1,
-                                                    tp_arq = "0"
+                                                    sts_ultimo_env = StatusBlocoX.ProcessadoComSucesso.GetHashCode(),
+                                                    tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                                                 };
                                                 StringBuilder msgRetorno = new StringBuilder("");
                                                 AlteraDadosFisco(FiscoRetorno, estCancela, TipoArquivo.ArqReducaoZ, ref msgRetorno, true);
@@ -1041,7 +1037,7 @@ namespace BlocoX_PAF_ECF.Controllers
 
             if (FiscoRetorno != null)
             {
-                if (FiscoRetorno.Codigo == 3 && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
+                if (FiscoRetorno.Codigo == StatusBlocoX.Cancelado.GetHashCode() && FiscoRetorno.CodigoDescricao.Contains("Cancelado"))
                 {
                     EST_FISCO_ENV estCancela = new EST_FISCO_ENV()
                     {
@@ -1051,7 +1047,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         cd_cx = dr["CD_CX"].ToLong(),
                         dt_ref = dr["DT_REF"].ToDate(),
                         nr_recibo = FiscoRetorno.Recibo,
-                        sts_ultimo_env = 1,
+                        sts_ultimo_env = StatusBlocoX.ProcessadoComSucesso.GetHashCode(),
                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                     };
 
@@ -1070,7 +1066,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         dt_ref = dr["DT_REF"].ToDate(),
                         nr_recibo = "",
                         sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString(),
-                        sts_ultimo_env = 2,
+                        sts_ultimo_env = StatusBlocoX.ErroProcessamento.GetHashCode(),
                         xml_fisco = "",
                         tp_arq = TipoArquivo.ArqReducaoZ.GetHashCode().ToString()
                     };
@@ -1169,23 +1165,23 @@ namespace BlocoX_PAF_ECF.Controllers
                             {
                                 #region Cancela os envios posteriores processados.
 
-                                DataSet dsCaixJobSus = new DataSet();
-                                string strTabelasCaixaJobSus = "EST_FISCO_ENV";
-                                string strColunasCaixaJobSus = " NR_RECIBO,CD_CTR, DT_REF ";
+                                DataSet dsEnviosPosteriores = new DataSet();
+                                string strTabelasEnviosPosteriores = "EST_FISCO_ENV";
+                                string strColunasEnviosPosteriores = " NR_RECIBO,CD_CTR, DT_REF ";
                                 // Later days of the same register that were processed with success
                                 // are cancelled, so that they can be sent again with the rebuilt
                                 // GT chain.
-                                string strWhereCaixaJobSus = $"CD_EMP={cdEmp} AND CD_FILIAL={cdFilial} AND CD_CX ={cdCaixa} AND STS_ENV = 1 AND DT_REF > " + dataReferencia.PreparaDataConsulta();
+                                string strWhereEnviosPosteriores = $"CD_EMP={cdEmp} AND CD_FILIAL={cdFilial} AND CD_CX ={cdCaixa} AND STS_ENV = 1 AND DT_REF > " + dataReferencia.PreparaDataConsulta();
 
-                                if (ClsObjetos.CN.getReg(ref dsCaixJobSus, strTabelasCaixaJobSus, strColunasCaixaJobSus, strWhereCaixaJobSus))
+                                if (ClsObjetos.CN.getReg(ref dsEnviosPosteriores, strTabelasEnviosPosteriores, strColunasEnviosPosteriores, strWhereEnviosPosteriores))
                                 {
-                                    foreach (DataRow dr in dsCaixJobSus.Tables[0].Rows)
+                                    foreach (DataRow dr in dsEnviosPosteriores.Tables[0].Rows)
                                     {
                                         BriraVan.XML.FiscoResposta respostaCancelamento = CancelarArquivo(dr["NR_RECIBO"].ToString(), "CANCELAMENTO VIA PAINEL BLOCO X DEVIDO ERRO 3010", 42, tipoAmbiente.GetHashCode());
 
                                         if (respostaCancelamento != null)
                                         {
-                                            if (respostaCancelamento.Codigo == 3 && respostaCancelamento.CodigoDescricao.Contains("Cancelado"))
+                                            if (respostaCancelamento.Codigo == StatusBlocoX.Cancelado.GetHashCode() && respostaCancelamento.CodigoDescricao.Contains("Cancelado"))
                                             {
                                                 EST_FISCO_ENV estCancela = new EST_FISCO_ENV()
                                                 {
@@ -1195,7 +1191,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                                     cd_cx = cdCaixa,
                                                     dt_ref = dr["DT_REF"].ToDate(),
                                                     nr_recibo = respostaCancelamento.Recibo,
-                                                    sts_ultimo_env = 1,
+                                                    sts_ultimo_env = StatusBlocoX.ProcessadoComSucesso.GetHashCode(),
                                                     tp_arq = tpArquivo.ToInt32().ToString()
                                                 };
                                                 StringBuilder msgRetorno = new StringBuilder("");
@@ -1212,7 +1208,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                                     dt_ref = dr["DT_REF"].ToDate(),
                                                     nr_recibo = "",
                                                     sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString(),
-                                                    sts_ultimo_env = 2,
+                                                    sts_ultimo_env = StatusBlocoX.ErroProcessamento.GetHashCode(),
                                                     xml_fisco = "",
                                                     tp_arq = tpArquivo.ToInt32().ToString()
                                                 };
@@ -1407,7 +1403,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         FiscoTP = new TotalizadorParcial()
                         {
                             Nome = "T1700",
-                            Valor = Math.Round(0d, 2)
+                            Valor = 0
                         };
 
                         ReducaoZ.FiscoEcf.FiscoDadosReducaoZ.addTotalizadorParcial(FiscoTP);
@@ -1420,7 +1416,7 @@ namespace BlocoX_PAF_ECF.Controllers
 
                             if (dr["TP_PROD"].ToInt32() == enumTpProd.TpProdServico.GetHashCode())
                             {
-                                FiscoServico intens = new FiscoServico
+                                FiscoServico servico = new FiscoServico
                                 {
                                     CodigoProprio = dr["CD_PROD"].ToString().Formatar("0000000000"),
                                     Descricao = ClsFuncoes.RetiraCaracteresEspeciais(dr["DS_PROD"].ToString().Left(40), false),
@@ -1433,9 +1429,9 @@ namespace BlocoX_PAF_ECF.Controllers
 
                                 // The totalizer value is the sum of the rounded net item values.
                                 // Example: items of 10.00 and 5.25 give 15.25.
-                                FiscoTP.Valor = Math.Round(FiscoTP.Valor + intens.ValorTotalLiquido, 2);
+                                FiscoTP.Valor = Math.Round(FiscoTP.Valor + servico.ValorTotalLiquido, 2);
 
-                                FiscoTP.ProdutosServicos.addServico(intens);
+                                FiscoTP.ProdutosServicos.addServico(servico);
                             }
                             else
                             {
@@ -1446,7 +1442,7 @@ namespace BlocoX_PAF_ECF.Controllers
                                     codBarraValidado = string.Empty;
                                 }
 
-                                FiscoProduto itens = new FiscoProduto
+                                FiscoProduto produto = new FiscoProduto
                                 {
                                     CodigoGTIN = codBarraValidado,
                                     CodigoProprio = dr["CD_PROD"].ToString().Formatar("0000000000"),
@@ -1460,9 +1456,9 @@ namespace BlocoX_PAF_ECF.Controllers
                                     ValorCancelamento = Math.Round(dr["VLR_TOT_LIQ_IT_CANCEL"].ToDouble(), 2)
                                 };
 
-                                FiscoTP.Valor = Math.Round(FiscoTP.Valor + itens.ValorTotalLiquido, 2);
+                                FiscoTP.Valor = Math.Round(FiscoTP.Valor + produto.ValorTotalLiquido, 2);
 
-                                FiscoTP.ProdutosServicos.addProduto(itens);
+                                FiscoTP.ProdutosServicos.addProduto(produto);
                             }
 
 
@@ -1727,7 +1723,7 @@ namespace BlocoX_PAF_ECF.Controllers
         {
             string strRetorno = string.Empty;
 
-            bool TempErrorClasse = msgRetorno == null;
+            bool mostraDialogo = msgRetorno == null;
 
             ClsFuncoes.LogSistema("Atualizando Dados Fisco...", false);
 
@@ -1761,7 +1757,7 @@ namespace BlocoX_PAF_ECF.Controllers
                             string.Format("Arquivo com Informações do Arquivo {0} PAF_ECF transmitido com sucesso. \nMensagem: {1}. \n\n Recibo:{2}",
                             descricaoTipoArquivo, fiscoResposta.Mensagem, fiscoResposta.Recibo);
 
-                        if (TempErrorClasse)
+                        if (mostraDialogo)
                         {
                             ClsFuncoes.Informacao(strRetorno);
                         }
@@ -1782,9 +1778,9 @@ namespace BlocoX_PAF_ECF.Controllers
                             // saved.
                             string fileName = Environment.CurrentDirectory + "/Recibos – Bloco X/Recibo_Nr_" + fiscoResposta.Recibo + ".xml";
 
-                            ClsFuncoes.MoverArquivo(fiscoResposta.CaminhoXML, fileName, TempErrorClasse);
+                            ClsFuncoes.MoverArquivo(fiscoResposta.CaminhoXML, fileName, mostraDialogo);
 
-                            if (!TempErrorClasse)
+                            if (!mostraDialogo)
                             {
                                 msgRetorno.AppendLine("Arquivo armazenado em: ");
 
@@ -1793,7 +1789,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         }
                         catch (Exception ex)
                         {
-                            if (!TempErrorClasse)
+                            if (!mostraDialogo)
                             {
                                 msgRetorno.AppendLine("Ocorreu um erro gravar xml de retorno: ");
                                 msgRetorno.AppendLine("Erro...:" + ex.Message);
@@ -1807,7 +1803,7 @@ namespace BlocoX_PAF_ECF.Controllers
                             string.Format("O arquivo do estoque foi transmitido, porém, contém erros. \nMensagem Retorno: {0}. \nMensagem erro: {1}.",
                             fiscoResposta.Mensagem, fiscoResposta.CodigoDescricao);
 
-                        if (TempErrorClasse)
+                        if (mostraDialogo)
                         {
                             ClsFuncoes.Critica(strRetorno);
                         }
@@ -1829,7 +1825,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         string.Format("O arquivo foi transmitido, porém, está aguardando processamento. \nMensagem retorno: {0} \nMensagem:{1} \n\n Recibo: {2}",
                             fiscoResposta.CodigoDescricao, fiscoResposta.Mensagem, fiscoResposta.Recibo);
 
-                    if (TempErrorClasse)
+                    if (mostraDialogo)
                     {
                         ClsFuncoes.Advertencia(strRetorno);
                     }
@@ -1841,7 +1837,7 @@ namespace BlocoX_PAF_ECF.Controllers
                     //Seta outro erro no status.
                     if (TemErro)
                     {
-                        fiscoEnv.sts_ultimo_env = 2;
+                        fiscoEnv.sts_ultimo_env = StatusBlocoX.ErroProcessamento.GetHashCode();
                     }
 
                     fiscoEnv.sts_env = StatusBlocoX.AguardandoReProcessamento.GetHashCode().ToString();
@@ -1863,7 +1859,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         string.Format("O arquivo foi transmitido, porém, contém erros. \nMensagem erro: {0} \nMensagem: {1}",
                             fiscoResposta.CodigoDescricao, fiscoResposta.Mensagem);
 
-                    if (TempErrorClasse)
+                    if (mostraDialogo)
                     {
                         ClsFuncoes.Critica(strRetorno);
                     }
@@ -1883,7 +1879,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         string.Format("Arquivo com Informações {0} PAF_ECF cancelado com sucesso. \nMensagem retorno: {1} \nMensagem: {2} \nRecibo: {3}",
                             descricaoTipoArquivo, fiscoResposta.CodigoDescricao, fiscoResposta.Mensagem, fiscoResposta.Recibo);
 
-                    if (!TempErrorClasse)
+                    if (!mostraDialogo)
                     {
                         msgRetorno.AppendLine(strRetorno);
 
@@ -1900,7 +1896,7 @@ namespace BlocoX_PAF_ECF.Controllers
                         string.Format("Ocorreu um erro interno ao transmitir o arquivo {0}. \nMensagem retorno: {1} \nMensagem: {2}",
                             descricaoTipoArquivo, fiscoResposta.CodigoDescricao, fiscoResposta.Mensagem);
 
-                    if (!TempErrorClasse)
+                    if (!mostraDialogo)
                         msgRetorno.AppendLine(strRetorno);
 
                     fiscoEnv.sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString();
@@ -1933,7 +1929,7 @@ namespace BlocoX_PAF_ECF.Controllers
                        string.Format("Ocorreu um erro interno ao transmitir o arquivo de Informações {0}. \nMensagem: {1}",
                            descricaoTipoArquivo, fiscoResposta.Mensagem);
 
-                    if (!TempErrorClasse)
+                    if (!mostraDialogo)
                         msgRetorno.AppendLine(strRetorno);
 
                     fiscoEnv.sts_env = StatusBlocoX.ErroProcessamento.GetHashCode().ToString();
@@ -1949,11 +1945,11 @@ namespace BlocoX_PAF_ECF.Controllers
                 }
 
                 // The last argument differs for reduction and stock files.
-                if (!ClsObjetos.CN.UpdateOrInsertClass<Model.EST_FISCO_ENV>(fiscoEnv as Model.EST_FISCO_ENV, true, false, ArqReducaoZ))
+                if (!ClsObjetos.CN.UpdateOrInsertClass<Model.EST_FISCO_ENV>(fiscoEnv, true, false, ArqReducaoZ))
                 {
                     strRetorno = "Não foi possivel atualizar os dados de envio ao fisco.";
 
-                    if (!TempErrorClasse)
+                    if (!mostraDialogo)
                         msgRetorno.AppendLine(strRetorno);
 
                     return false;
@@ -1964,7 +1960,7 @@ namespace BlocoX_PAF_ECF.Controllers
             {
                 strRetorno = "Não foi possivel atualizar os dados de envio ao fisco.";
 
-                if (TempErrorClasse)
+                if (mostraDialogo)
                 {
                     ClsFuncoes.Critica(strRetorno);
                 }
@@ -1985,10 +1981,10 @@ namespace BlocoX_PAF_ECF.Controllers
         {
             string strRetorno = "Recibo (b):";
 
-            int OBJ = Strings.InStr(1, Mensagem, strRetorno, CompareMethod.Binary) + strRetorno.Length;
+            int posRecibo = Strings.InStr(1, Mensagem, strRetorno, CompareMethod.Binary) + strRetorno.Length;
 
 
-            return Strings.Mid(Mensagem, OBJ, 36);
+            return Strings.Mid(Mensagem, posRecibo, 36);
         }
 
         /// <summary>
@@ -1999,7 +1995,6 @@ namespace BlocoX_PAF_ECF.Controllers
         private static string ObtemNrReciboMensagem(string msgFisco, ErrosFisco erro)
         {
             string auxRecibo = "";
-            int OBJ = 0;
             if (erro == ErrosFisco.ArquivoProcessadoAnteriormenteComSucesso)
             {
                 auxRecibo = "O número do recibo da Redução Z já processada com sucesso é ";
@@ -2013,8 +2008,8 @@ namespace BlocoX_PAF_ECF.Controllers
                 auxRecibo = "O número do recibo que foi incluido anteriormente é ";
             }
 
-            OBJ = Strings.InStr(1, msgFisco, auxRecibo, CompareMethod.Binary) + auxRecibo.Length;
-            return Strings.Mid(msgFisco, OBJ, 36);
+            int posRecibo = Strings.InStr(1, msgFisco, auxRecibo, CompareMethod.Binary) + auxRecibo.Length;
+            return Strings.Mid(msgFisco, posRecibo, 36);
         }
 
         public static void BuscaDadosCertificadoDigital()
