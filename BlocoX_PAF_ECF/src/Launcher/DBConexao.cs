@@ -167,9 +167,9 @@ namespace Launcher
                 {
                     throw new Excecao("Porta de acesso ao banco de dados não informada.");
                 }
-                if ((int)TpProvider == 0)
+                if (TpProvider == TipoBD.Nenhum)
                 {
-                    throw new Excecao("Provedor não informado."); ;
+                    throw new Excecao("Provedor não informado.");
                 }
                 if (sServer == null || sServer.Trim().Length == 0)
                 {
@@ -317,8 +317,6 @@ namespace Launcher
         {
             StringBuilder strSql = new StringBuilder();
 
-            DsRet = null;
-
             DsRet = new DataSet();
 
             if (strTabela == null)
@@ -418,8 +416,6 @@ namespace Launcher
             try
             {
                 IDbCommand dbCmd = null;
-
-                DsRet = null;
 
                 DsRet = new DataSet();
 
@@ -606,11 +602,11 @@ namespace Launcher
                 }
                 for (int i = 0; i <= dColuna.GetUpperBound(0); i++)
                 {
-                    szCampoKey = dColuna[i].ColumnName.ToString();
+                    szCampoKey = dColuna[i].ColumnName;
 
                     if (bSemCampoID)
                     {
-                        if (szFieldId.ToString() != szCampoKey.ToString())
+                        if (szFieldId != szCampoKey)
                         {
                             System.Reflection.PropertyInfo PropertyeField = typeof(T).GetProperty(szCampoKey);
                             if (szWhere.Length > 0)
@@ -680,19 +676,16 @@ namespace Launcher
 
             object value;
             System.Data.IDbDataParameter ObjParTemp;
-            string szpramStTabela = string.Empty;
             for (int i = 0; i <= objColuna.GetUpperBound(0); i++)
             {
-                szCampoKey = objColuna[i].ColumnName.ToString();
+                szCampoKey = objColuna[i].ColumnName;
                 if (i == 0)
                 {
                     szData = szCampoKey + " = @P" + szCampoKey;
-                    szpramStTabela = szCampoKey;
                 }
                 else
                 {
                     szData = szData + " AND " + szCampoKey + " = @P" + szCampoKey;
-                    szpramStTabela = szpramStTabela + ";" + szCampoKey;
                 }
                 szParam = "@P" + szCampoKey;
                 value = TabValores.Rows[iLinha][szCampoKey];
@@ -747,7 +740,7 @@ namespace Launcher
                 {
                     for (int j = 0; j < dsRegistros.Tables[0].Columns.Count; j++)
                     {
-                        string strCampos = dsRegistros.Tables[0].Columns[j].ColumnName.ToString();
+                        string strCampos = dsRegistros.Tables[0].Columns[j].ColumnName;
                         System.Reflection.PropertyInfo Property = typeof(T).GetProperty(strCampos);
                         if (Property.PropertyType == typeof(DateTime))
                         {
@@ -890,7 +883,7 @@ namespace Launcher
                         }
                         else
                         {
-                            dblCodigo = dreader["NextID"].ToDouble() + (double)1;
+                            dblCodigo = dreader["NextID"].ToDouble() + 1;
                         }
 
 
@@ -1197,11 +1190,9 @@ namespace Launcher
                 szInserir = string.Format("INSERT INTO {0} ", typeof(T).Name);
                 szQuery.Clear();
                 szComando.AppendFormat("INSERT INTO {0} ", typeof(T).Name);
-                System.Data.IDbCommand dbCommand;
-                dbCommand = null;
-                dbCommand = IclsAcessoDB.ISrvCreateCommand();
+                System.Data.IDbCommand dbCommand = IclsAcessoDB.ISrvCreateCommand();
 
-                System.Data.IDbDataParameter dbParemeter = null;
+                System.Data.IDbDataParameter dbParametro = null;
                 int i = 0;
                 szValorCampo = " (";
                 objValorCampo.Append(" VALUES (");
@@ -1225,16 +1216,16 @@ namespace Launcher
                         szValorCampo += string.Format(" {0}", Property.Name);
                         objValorCampo.AppendFormat(" @{0}", Property.Name);
 
-                        dbParemeter = null;
+                        dbParametro = null;
                         if (Property.PropertyType.IsEnum)
                         {
-                            dbParemeter = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, (object)Property.GetValue(Entity, null).GetHashCode());
+                            dbParametro = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, Property.GetValue(Entity, null).GetHashCode());
 
-                            szQuery.Append(dbParemeter.Value);
+                            szQuery.Append(dbParametro.Value);
                         }
                         else if (Property.GetValue(Entity, null) is DateTime)
                         {
-                            dbParemeter = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, DbType.DateTime, Property.GetValue(Entity, null));
+                            dbParametro = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, DbType.DateTime, Property.GetValue(Entity, null));
                             if (Property.GetValue(Entity, null) != null)
                             {
                                 szQuery.Append(Property.GetValue(Entity, null).PreparaData());
@@ -1259,16 +1250,16 @@ namespace Launcher
                                     szQuery.Append(Property.GetValue(Entity, null));
                                     break;
                             }
-                            dbParemeter = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, Property.GetValue(Entity, null));
+                            dbParametro = IclsAcessoDB.ISrvCreateParameter("@" + Property.Name, Property.GetValue(Entity, null));
                         }
-                        dbCommand.Parameters.Add(dbParemeter);
+                        dbCommand.Parameters.Add(dbParametro);
                         i++;
                     }
                 }
 
                 szValorCampo += ")";
 
-                szInserir += szValorCampo.ToString();
+                szInserir += szValorCampo;
                 szInserir += " VALUES (";
                 objValorCampo.Append(")");
 
@@ -1515,7 +1506,7 @@ namespace Launcher
                     szSQLCampo = string.Empty;
                     for (int i = 0; i <= Chave.GetUpperBound(0); i++)
                     {
-                        szComando = Chave[i].ColumnName.ToString();
+                        szComando = Chave[i].ColumnName;
                         if (i > 0)
                         {
                             szSQLCampo = szSQLCampo + " AND ";
@@ -1533,7 +1524,6 @@ namespace Launcher
                     }
                 }
                 inCommand.AppendFormat(" WHERE {0}", szSQLCampo);
-                ds = null;
                 ds = new DataSet();
 
 
@@ -1635,12 +1625,12 @@ namespace Launcher
         /// Atualiza tabela normal sem DataTable.
         /// </summary>
         /// <param name="strTable">Nome da tabela a ser atualizada.</param>
-        /// <param name="lstFieds">lista de campos de uma determinda tabela.</param>
+        /// <param name="lstFields">lista de campos de uma determinda tabela.</param>
         /// <param name="lstData">Lista de dados da tabela contendo as informações dos campos</param>
         /// <param name="strCrit">Parte da clausula where para realizar o update.</param>
         /// <param name="booGeraLog">Default é True ativa log.</param>
         /// <returns>Verdadeiro quando algum registro foi atualizado.</returns>
-        public bool Update(string strTable, List<string> lstFieds, List<object> lstData, string strCrit, bool booGeraLog = true)
+        public bool Update(string strTable, List<string> lstFields, List<object> lstData, string strCrit, bool booGeraLog = true)
         {
             try
             {
@@ -1654,27 +1644,27 @@ namespace Launcher
                 sSql.Append("UPDATE " + strTable + " SET ");
                 strLog.Append(sSql.ToString());
                 int i = 0;
-                for (i = 0; i < lstFieds.Count; i++)
+                for (i = 0; i < lstFields.Count; i++)
                 {
                     if (i > 0)
                     {
                         strLog.Append(",");
                     }
 
-                    sSql.Append(lstFieds[i].ToString() + "=@" + lstFieds[i].ToString() + ",");
+                    sSql.Append(lstFields[i].ToString() + "=@" + lstFields[i].ToString() + ",");
                     if (lstData[i] is System.DateTime)
                     {
-                        Param = IclsAcessoDB.ISrvCreateParameter(lstFieds[i].ToString(), System.Data.DbType.Date, lstData[i].ToString());
+                        Param = IclsAcessoDB.ISrvCreateParameter(lstFields[i].ToString(), System.Data.DbType.Date, lstData[i].ToString());
                     }
                     else if (lstData[i] is System.Double)
                     {
-                        Param = IclsAcessoDB.ISrvCreateParameter(lstFieds[i].ToString(), (object)lstData[i].ToString().Replace(',', '.'));
+                        Param = IclsAcessoDB.ISrvCreateParameter(lstFields[i].ToString(), lstData[i].ToString().Replace(',', '.'));
                     }
                     else
                     {
-                        Param = IclsAcessoDB.ISrvCreateParameter(lstFieds[i].ToString(), (object)lstData[i].ToString());
+                        Param = IclsAcessoDB.ISrvCreateParameter(lstFields[i].ToString(), lstData[i].ToString());
                     }
-                    strLog.Append(lstFieds[i].ToString() + "=" + Param.Value);
+                    strLog.Append(lstFields[i].ToString() + "=" + Param.Value);
                     dbCmd.Parameters.Add(Param);
                 }
                 sSql.Remove(sSql.Length - 1, 1);
@@ -1726,7 +1716,7 @@ namespace Launcher
 
                 dbCmd = IclsAcessoDB.ISrvCreateCommand();
                 dbCmd.Connection = _IdbCn;
-                dbCmd.CommandText = strSQL.ToString(); ;
+                dbCmd.CommandText = strSQL.ToString();
                 this.GeraLog(strSQL.ToString() + ";");
 
                 if (this.TpProvider == PDVNFCe.Objetos.TipoBD.SQLServer)
@@ -1946,7 +1936,7 @@ namespace Launcher
                 T tData = System.Activator.CreateInstance<T>();
                 for (int cols = 0; cols < dataTable.Columns.Count; cols++)
                 {
-                    var _colName = dataTable.Columns[cols].ColumnName.ToString();
+                    var _colName = dataTable.Columns[cols].ColumnName;
                     if (_colName != null)
                     {
                         System.Reflection.PropertyInfo tInfo = typeof(T).GetProperty(_colName);
