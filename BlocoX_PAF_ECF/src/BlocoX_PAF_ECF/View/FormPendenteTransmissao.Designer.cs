@@ -198,7 +198,7 @@ namespace BlocoX_PAF_ECF.View
             this.ArquivoPendenteGrid.ShowEditingIcon = false;
             this.ArquivoPendenteGrid.Size = new System.Drawing.Size(1214, 375);
             this.ArquivoPendenteGrid.TabIndex = 2;
-            this.ArquivoPendenteGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ArquivoPendenteGrid_CellContentClick_1);
+            this.ArquivoPendenteGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ArquivoPendenteGrid_CellContentClick);
             // 
             // Selecao
             // 
@@ -460,7 +460,7 @@ namespace BlocoX_PAF_ECF.View
             this.Text = "FormPendenteTransmissao";
             this.Activated += new System.EventHandler(this.FormPendenteTransmissao_Activated);
             this.Load += new System.EventHandler(this.FormPendenteTransmissao_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormPendenteTrasmissao_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormPendenteTransmissao_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.ArquivoPendenteGrid)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -33,7 +33,6 @@ namespace BlocoX_PAF_ECF.View
         #region Métodos Eventos
         private void FormPendenteTransmissao_Load(object sender, EventArgs e)
         {
-            #region Parte 1.0
             // The waiting-only filter always starts unchecked. Only branch and register are
             // remembered between openings.
             chkAguardando.Checked = false;
@@ -54,11 +53,9 @@ namespace BlocoX_PAF_ECF.View
             }
 
             AtualizaDadosGrid();
-            #endregion
         }
         private void AtualizaDadosGrid()
         {
-            #region Parte 1.0
             DataSet ds = new DataSet();
             List<EST_FISCO_ENV> lstFiscoEnv = new List<EST_FISCO_ENV>();
             lblTotalSelecionado.Text = "000";
@@ -88,11 +85,9 @@ namespace BlocoX_PAF_ECF.View
             ArquivoPendenteGrid.Refresh();
             ArquivoPendenteGrid.Update();
             ArquivoPendenteGrid.Focus();
-            #endregion
         }
         private void atualizaLinhasGrid()
         {
-            #region Parte 1.0
             try
             {
                 if (ArquivoPendenteGrid.RowCount > 0)
@@ -133,11 +128,9 @@ namespace BlocoX_PAF_ECF.View
             {
                 ClsFuncoes.LogSistema("GridPBM_KeyDown" + ex.Message, false);
             }
-            #endregion
         }
         private void cbFilial_SelectedIndexChanged(object sender, EventArgs e)
         {
-            #region Parte 1.0
             // Picking a specific branch fills the register list for it and shows the register
             // filter. The "Todas" entry hides the filter and stores -1, so the next opening of the
             // screen restores no branch.
@@ -155,7 +148,6 @@ namespace BlocoX_PAF_ECF.View
                 cbCaixa.Visible = false;
                 lblCaixa.Visible = false;
             }
-            #endregion
         }
         private void btnConfirma_Click(object sender, EventArgs e)
         {
@@ -166,9 +158,74 @@ namespace BlocoX_PAF_ECF.View
             #endregion
         }
         
+        private void ArquivoPendenteGrid_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            int totSelecionados = lblTotalSelecionado.Text.ToInt32();
+            if ((ArquivoPendenteGrid.RowCount > 0) && (e.RowIndex >= 0) && (ArquivoPendenteGrid.CurrentCell.OwningColumn.Name == Selecao.DataPropertyName))
+            {
+                if (Convert.ToBoolean(((DataGridViewCheckBoxCell)(ArquivoPendenteGrid.Rows[e.RowIndex].Cells[this.Selecao.DataPropertyName])).EditingCellFormattedValue))
+                {
+                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.FromArgb(255, 178, 0);
+                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
+                    totSelecionados++;
+                }
+                else
+                {
+                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
+                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
+                    totSelecionados--;
+                }
+
+                lblTotalSelecionado.Text = totSelecionados.ToString("D3");
+                lblTotalSelecionado.Refresh();
+            }
+
+        }
+        private void FormPendenteTransmissao_Activated(object sender, EventArgs e)
+        {
+            ClsFuncoes.LogSistema(this.Name + "_Activated", false);
+        }
+        private void AtualizaTotalSelecionados(int linhaSelecionada)
+        {
+            // The count is taken from the committed Value of each checkbox cell, not from the
+            // label.
+            int totSelecionados = (ArquivoPendenteGrid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToBoolean(((DataGridViewCheckBoxCell)r.Cells[this.Selecao.DataPropertyName]).Value) == true)).Count();
+            lblTotalSelecionado.Text = totSelecionados.ToString("D3");
+            lblTotalSelecionado.Refresh();
+        }
+        private void MudaCorLinhaSelecionada(bool estaSelecionada, int linhaSelecionada)
+        {
+            if (estaSelecionada)
+            {
+                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.BackColor = Color.FromArgb(255, 178, 0);
+                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
+            }
+            else
+            {
+                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.BackColor = Color.White;
+                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
+            }
+        }
+        private void FormPendenteTransmissao_KeyDown(object sender, KeyEventArgs e)
+        {
+            // KeyPreview is on in the designer, so these keys reach the form even while the grid
+            // has focus.
+            if (e.KeyCode == Keys.F10)
+            {
+                atualizaLinhasGrid();
+            }
+            else if (e.KeyCode == Keys.F5)
+            {
+                AtualizaDadosGrid();
+            }
+        }
+
+        /// <summary>
+        /// The designer wires this handler to CellContentClick. It adjusts the total by one instead
+        /// of recounting all rows.
+        /// </summary>
         private void ArquivoPendenteGrid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            #region Parte 1.0
             // The running total is parsed back from the label. It must stay numeric, which is why
             // AtualizaDadosGrid resets it to "000".
             int totSelecionados = lblTotalSelecionado.Text.ToInt32();
@@ -192,110 +249,10 @@ namespace BlocoX_PAF_ECF.View
                 lblTotalSelecionado.Text = totSelecionados.ToString("D3");
                 lblTotalSelecionado.Refresh();
             }
-            #endregion
         }
-        private void ArquivoPendenteGrid_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
-        {
-            #region Parte 1.0
-            int totSelecionados = lblTotalSelecionado.Text.ToInt32();
-            if ((ArquivoPendenteGrid.RowCount > 0) && (e.RowIndex >= 0) && (ArquivoPendenteGrid.CurrentCell.OwningColumn.Name == Selecao.DataPropertyName))
-            {
-                if (Convert.ToBoolean(((DataGridViewCheckBoxCell)(ArquivoPendenteGrid.Rows[e.RowIndex].Cells[this.Selecao.DataPropertyName])).EditingCellFormattedValue))
-                {
-                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.FromArgb(255, 178, 0);
-                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-                    totSelecionados++;
-                }
-                else
-                {
-                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
-                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-                    totSelecionados--;
-                }
-
-                lblTotalSelecionado.Text = totSelecionados.ToString("D3");
-                lblTotalSelecionado.Refresh();
-            }
-
-            #endregion
-        }
-        private void FormPendenteTransmissao_Activated(object sender, EventArgs e)
-        {
-            ClsFuncoes.LogSistema(this.Name + "_Activated", false);
-        }
-        private void AtualizaTotalSelecionados(int linhaSelecionada)
-        {
-            #region Parte 1.0
-            // The count is taken from the committed Value of each checkbox cell, not from the
-            // label.
-            int totSelecionados = (ArquivoPendenteGrid.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToBoolean(((DataGridViewCheckBoxCell)r.Cells[this.Selecao.DataPropertyName]).Value) == true)).Count();
-            lblTotalSelecionado.Text = totSelecionados.ToString("D3");
-            lblTotalSelecionado.Refresh();
-            #endregion
-        }
-        private void MudaCorLinhaSelecionada(bool estaSelecionada, int linhaSelecionada)
-        {
-            if (estaSelecionada)
-            {
-                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.BackColor = Color.FromArgb(255, 178, 0);
-                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-            }
-            else
-            {
-                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.BackColor = Color.White;
-                ArquivoPendenteGrid.Rows[linhaSelecionada].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-            }
-        }
-        private void FormPendenteTrasmissao_KeyDown(object sender, KeyEventArgs e)
-        {
-            #region Parte 0
-            // KeyPreview is on in the designer, so these keys reach the form even while the grid
-            // has focus.
-            if (e.KeyCode == Keys.F10)
-            {
-                atualizaLinhasGrid();
-            }
-            else if (e.KeyCode == Keys.F5)
-            {
-                AtualizaDadosGrid();
-            }
-            #endregion
-        }
-
-        /// <summary>
-        /// The designer wires this handler to CellContentClick. It adjusts the total by one instead
-        /// of recounting all rows.
-        /// </summary>
-        private void ArquivoPendenteGrid_CellContentClick_1(object sender, DataGridViewCellEventArgs e)
-        {
-
-            #region Parte 1.0
-            int totSelecionados = lblTotalSelecionado.Text.ToInt32();
-            if ((ArquivoPendenteGrid.RowCount > 0) && (e.RowIndex >= 0) && (ArquivoPendenteGrid.CurrentCell.OwningColumn.Name == Selecao.DataPropertyName))
-            {
-                if (Convert.ToBoolean(((DataGridViewCheckBoxCell)(ArquivoPendenteGrid.Rows[e.RowIndex].Cells[this.Selecao.DataPropertyName])).EditingCellFormattedValue))
-                {
-                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.FromArgb(255, 178, 0);
-                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-                    totSelecionados++;
-                }
-                else
-                {
-                    ArquivoPendenteGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
-                    ArquivoPendenteGrid.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.FromArgb(91, 46, 144);
-                    totSelecionados--;
-                }
-                lblTotalSelecionado.Text = totSelecionados.ToString("D3");
-                lblTotalSelecionado.Refresh();
-            }
-            #endregion
-        }
-
         private void btnCopiar_Click(object sender, EventArgs e)
         {
-            #region Parte 1.0
             ClsFuncoes.copiaDataGridView(ArquivoPendenteGrid);
-            #endregion
         }
 
         private void cbCaixa_SelectedIndexChanged(object sender, EventArgs e)

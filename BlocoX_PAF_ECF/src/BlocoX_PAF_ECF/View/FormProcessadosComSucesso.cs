@@ -86,7 +86,7 @@ namespace BlocoX_PAF_ECF.View
         {
             StringBuilder sb = new StringBuilder();
             DataSet retorno = new DataSet();
-            List<EST_FISCO_ENV> listArqsEstoque = new List<EST_FISCO_ENV>();
+            List<EST_FISCO_ENV> listArqsProcessados = new List<EST_FISCO_ENV>();
             DataSet retornoEnvio = new DataSet();
             // -1 stands for no selection; the filters below are added only for values above zero,
             // so -1 or 0 means every branch or register.
@@ -169,11 +169,11 @@ namespace BlocoX_PAF_ECF.View
                     mEST_FISCO_ENV.tp_arq = TipoArquivo.ArqEstoque.GetDescription();
                 }
 
-                listArqsEstoque.Add(mEST_FISCO_ENV);
+                listArqsProcessados.Add(mEST_FISCO_ENV);
             }
 
             // Faz o Mapeamento
-            retornoEnvio = ClsObjetos.CN.ClassListToTable(listArqsEstoque);
+            retornoEnvio = ClsObjetos.CN.ClassListToTable(listArqsProcessados);
             // The list is converted to a DataTable and wrapped in a DataView so the BindingSource
             // can apply its Filter string.
             view = new DataView(retornoEnvio.Tables[0]);
