@@ -134,7 +134,7 @@ namespace BlocoX_PAF_ECF.Tests
             // O mesmo estoque de novo: o fisco responde 1009 e o envio fica aguardando com o recibo do primeiro.
             string recibo = (string)BancoTeste.Valor("SELECT NR_RECIBO FROM EST_FISCO_ENV WHERE CD_FILIAL = 1");
             var progresso2 = new FormProgressBar(menu);
-            progresso2.PreparBarraDeProgresso(0, 1, 2);
+            progresso2.PrepararBarraDeProgresso(0, 1, 2);
             BuscaDadosController.EnviosAoFisco(1, 1, 0, 0, "31/12/2025", "", TipoArquivo.ArqEstoque, StatusBlocoX.PendenteTransmissão, enumTpAmb.Homologacao, ref progresso2);
             Assert.Contains("Erro 1009", BancoTeste.Controle<RichTextBox>(progresso2, "txtVisualLog").Text);
             Assert.Equal(recibo, (string)BancoTeste.Valor("SELECT NR_RECIBO FROM EST_FISCO_ENV WHERE CD_FILIAL = 1 AND CD_CTR = 2"));

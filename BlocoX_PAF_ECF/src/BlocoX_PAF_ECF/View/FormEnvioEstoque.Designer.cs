@@ -139,8 +139,8 @@ namespace BlocoX_PAF_ECF.View
             MinimizeBox = false;
             Name = "FormEnvioEstoque";
             Text = "FormProcessadosComSucesso";
-            Activated += FormProcessadosComSucesso_Activated;
-            Load += FormProcessadosComSucesso_Load;
+            Activated += FormEnvioEstoque_Activated;
+            Load += FormEnvioEstoque_Load;
             panel1.ResumeLayout(false);
             panel1.PerformLayout();
             ResumeLayout(false);

@@ -28,7 +28,7 @@ namespace BlocoX_PAF_ECF.View
             formMenu = form;
         }
 
-        private void FormProcessadosComSucesso_Load(object sender, EventArgs e)
+        private void FormEnvioEstoque_Load(object sender, EventArgs e)
         {
             BuscaFilial();
             // Defaults to the last 31 December, e.g. 31/12/2023 when run in 2024.
@@ -64,7 +64,7 @@ namespace BlocoX_PAF_ECF.View
             cbFilial.SelectedIndex = 0;
         }
 
-        private void FormProcessadosComSucesso_Activated(object sender, EventArgs e)
+        private void FormEnvioEstoque_Activated(object sender, EventArgs e)
         {
             ClsFuncoes.LogSistema(Name + "_Activated");
         }
@@ -109,13 +109,13 @@ namespace BlocoX_PAF_ECF.View
                 lstFilial.Add(cbFilial.SelectedItem.ToLong());
             }
 
-            maximo = (from f in lstFilial select f).Count();
+            maximo = lstFilial.Count;
 
             Cursor = Cursors.WaitCursor;
             frmProgress.Show(formMenu);
             // The bar's maximum is the branch count, e.g. three active branches give a range of 0
             // to 3.
-            frmProgress.PreparBarraDeProgresso(0, 0, maximo);
+            frmProgress.PrepararBarraDeProgresso(0, 0, maximo);
 
             // Branches are sent one after another on the UI thread; the progress form is passed by
             // ref so each call can log into it.

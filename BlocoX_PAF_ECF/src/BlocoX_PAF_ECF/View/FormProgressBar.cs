@@ -50,7 +50,7 @@ namespace BlocoX_PAF_ECF.View
 
         //#################################################################################
         //--------------------------------------------------------------------------------
-        public void PreparBarraDeProgresso(int valorInicial, int valorAtual, int valorMaximo)
+        public void PrepararBarraDeProgresso(int valorInicial, int valorAtual, int valorMaximo)
         {
             // Maximum is assigned before Value, so valorAtual is checked against the new range.
             this.BarraProgresso.Minimum = valorInicial;
