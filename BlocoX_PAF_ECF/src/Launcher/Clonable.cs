@@ -27,7 +27,7 @@ namespace Launcher
             // private ones included.
             if (type.GetCustomAttributes(typeof(SerializableAttribute), false).Length == 0)
             {
-                //用默认方式处理
+                //Trata da forma padrão
                 for (Type parentType = type; parentType != typeof(object); parentType = parentType.BaseType)
                 {
                     keyMembers.AddRange(parentType.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly));
@@ -35,7 +35,7 @@ namespace Launcher
             }
             else
             {
-                //用户序列化规则处理
+                //Trata pelas regras de serialização do tipo
                 keyMembers.AddRange(FormatterServices.GetSerializableMembers(instance.GetType()));
             }
 

@@ -16,7 +16,7 @@ namespace Launcher {
         /// <summary>
         /// The connection is returned unopened; the caller opens and disposes it.
         /// </summary>
-        public IDbConnection ISrvCreateConection() {
+        public IDbConnection ISrvCreateConnection() {
             try {
                 DbConnection connection = DbProviderFactories.GetFactory(strProviderName).CreateConnection();
                 connection.ConnectionString = strConexao;
@@ -61,12 +61,8 @@ namespace Launcher {
             try {
                 DbProviderFactory factory = DbProviderFactories.GetFactory(strProviderName);
                 DbCommand command = factory.CreateCommand();
-                // This factory-made parameter is overwritten by the first list item and never
-                // added itself.
-                DbParameter parameter = factory.CreateParameter();
                 if(listParametros != null) {
-                    foreach(DbParameter paramer in listParametros) {
-                        parameter = paramer;
+                    foreach(DbParameter parameter in listParametros) {
                         // A DbParameter can belong to only one collection, so a list reused across
                         // two commands throws on the second add.
                         command.Parameters.Add(parameter);

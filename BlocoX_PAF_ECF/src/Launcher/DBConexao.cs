@@ -202,7 +202,7 @@ namespace Launcher
                 {
                     IclsAcessoDB.strConexao = _sConnection;
                     IclsAcessoDB.strProviderName = _sProviderName;
-                    _IdbCn = IclsAcessoDB.ISrvCreateConection();
+                    _IdbCn = IclsAcessoDB.ISrvCreateConnection();
                     _IdbCn.Open();
                     bStateOpen = true;
                 }

@@ -14,15 +14,13 @@ namespace Launcher
         /// </summary>
         public static bool AbreConexao(ref DBConexao _CN, TipoBD tipoConexao, bool booMostraMsg = true)
         {
-            string strErro = string.Empty;
             string server = "", data = "", user = "", passwd = "", port = "", sDateFormat = "";
-            TipoBD TpSel = tipoConexao;
             string filePathName = @"C:\Windows\siga2.ini";
-            int intNruSeguranca = 0;
+            int intSeguranca = 0;
 
             try
             {
-                if (TpSel == TipoBD.pgSQL)
+                if (tipoConexao == TipoBD.pgSQL)
                 {
                     // A missing config file only informs the user; reading continues and the
                     // empty-value check below reports the gap.
@@ -47,7 +45,7 @@ namespace Launcher
                     // server.
                     port = clsParametrosIni.IniReadString("Banco de Dados", "Servidor", "", filePathName);
                     // Only a Security value of 1 means the INI values are encrypted.
-                    intNruSeguranca = clsParametrosIni.IniReadString("Banco de Dados", "Security", "", filePathName).ToInt32();
+                    intSeguranca = clsParametrosIni.IniReadString("Banco de Dados", "Security", "", filePathName).ToInt32();
                 }
 
                 if (tipoConexao == TipoBD.pgSQL)
@@ -81,7 +79,7 @@ namespace Launcher
                         return false;
                     }
 
-                    if (intNruSeguranca == 1)
+                    if (intSeguranca == 1)
                     {
                         server = ClsFuncoes.DeCrypt(server);
                         data = ClsFuncoes.DeCrypt(data);
@@ -96,7 +94,7 @@ namespace Launcher
 
                 _CN = new DBConexao
                 {
-                    TpProvider = TpSel,
+                    TpProvider = tipoConexao,
                     sServer = server,
                     sDataBase = data,
                     sUser = user,
