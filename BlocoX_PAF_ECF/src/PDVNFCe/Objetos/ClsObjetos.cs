@@ -22,8 +22,8 @@ namespace PDVNFCe.Objetos
         /// Built once, when the class is first initialized, from the working directory at that
         /// moment. Later directory changes are not reflected.
         /// </summary>
-        public static string sCampinhoComprovantes = Environment.CurrentDirectory + @"\comprovantes";
-        public static string sCampinhoFilipetas = Environment.CurrentDirectory + @"\filipetas";
+        public static string sCaminhoComprovantes = Environment.CurrentDirectory + @"\comprovantes";
+        public static string sCaminhoFilipetas = Environment.CurrentDirectory + @"\filipetas";
         public static string sNomeComputador = string.Empty;
         public static string sIpBancoDeDados = string.Empty;
         public static string sBaseDeDados = string.Empty;
@@ -43,7 +43,7 @@ namespace PDVNFCe.Objetos
         public static string QrCodeQrLinx;
         public static DBConexao CN;
         public static string FolderXml;
-        public static string FoldeOutputMFe;
-        public static string FoldeInputMFe;
+        public static string FolderOutputMFe;
+        public static string FolderInputMFe;
     }
 }
