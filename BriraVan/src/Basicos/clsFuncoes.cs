@@ -43,7 +43,7 @@ namespace BriraVan.Basicos
         /// </summary>
         public static T ParseXmlToObject<T>(string xml)
         {
-            var objout = (T)default(T);
+            var objout = default(T);
 
             XmlDocument xmlDoc = new XmlDocument();
             // No resolver, so external entities and DTD references are not fetched while loading.

@@ -67,11 +67,11 @@ namespace BriraVan.WebService
 
         private void Validar(string sArqXML, string sArqXSD)
         {
-            bool sArquivoEncontrado = System.IO.File.Exists(sArqXML);
-            bool sArquivoSchemaEncontrado = System.IO.File.Exists(sArqXSD);
+            bool bArquivoEncontrado = System.IO.File.Exists(sArqXML);
+            bool bArquivoSchemaEncontrado = System.IO.File.Exists(sArqXSD);
             CodigoRetorno = 0;
             RetornoString = "";
-            if (sArquivoEncontrado & sArquivoSchemaEncontrado)
+            if (bArquivoEncontrado & bArquivoSchemaEncontrado)
             {
                 XmlReader r = null;
                 try
@@ -129,20 +129,20 @@ namespace BriraVan.WebService
                     RetornoString = "Início da validação...\r\n\r\n";
                     RetornoString = RetornoString + "Arquivo XML: " + sArqXML + "\r\n";
                     RetornoString = RetornoString + "Arquivo SCHEMA: " + sArqXSD + "\r\n\r\n";
-                    RetornoString = (RetornoString + strErro);
-                    RetornoString = (RetornoString + "\r\n...Final da validação");
+                    RetornoString = RetornoString + strErro;
+                    RetornoString = RetornoString + "\r\n...Final da validação";
                 }
 
             }
             else
             {
                 // The XML is checked first, so when both files are missing the result is code 2.
-                if (!sArquivoEncontrado)
+                if (!bArquivoEncontrado)
                 {
                     CodigoRetorno = 2;
                     RetornoString = "Arquivo XML não foi encontrato.";
                 }
-                else if (!sArquivoSchemaEncontrado)
+                else if (!bArquivoSchemaEncontrado)
                 {
                     CodigoRetorno = 3;
                     RetornoString = "Arquivo XSD (schema) não foi encontrado em " + sArqXSD;
@@ -154,17 +154,7 @@ namespace BriraVan.WebService
         {
             // With a handler attached, schema errors do not stop Read(). Every event is appended
             // as one line, so all problems are reported together.
-            strErro = (
-                        (strErro 
-                        + (
-                            "Linha: " 
-                            + (e.Exception.LineNumber 
-                            + (" Coluna: " 
-                            + (e.Exception.LinePosition 
-                            + (" Erro: " 
-                            + (e.Exception.Message + "\r\n")))))))
-                        );
-            
+            strErro += "Linha: " + e.Exception.LineNumber + " Coluna: " + e.Exception.LinePosition + " Erro: " + e.Exception.Message + "\r\n";
         }
     }
 

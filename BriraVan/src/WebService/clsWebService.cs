@@ -116,11 +116,11 @@ namespace BriraVan.WebService
         /// Takes an already-built request XML string and escapes it into pXml. The reply goes to
         /// "&lt;name&gt;-result.xml".
         /// </summary>
-        public FiscoResposta Consultar(string xmlManutecao, string sDirArqXML)
+        public FiscoResposta Consultar(string xmlManutencao, string sDirArqXML)
         {
             string sXMLRet = string.Empty;
 
-            XmlDocument xmlEnviar = CreateSoapEnvelopeConsultar(xmlManutecao);
+            XmlDocument xmlEnviar = CreateSoapEnvelopeConsultar(xmlManutencao);
 
             sXMLRet = RequestWebService(xmlEnviar, "ConsultarProcessamentoArquivo", clsObjetos.x509Cert);
             XmlDocument xmlRet = new XmlDocument();
@@ -194,11 +194,11 @@ namespace BriraVan.WebService
         /// No file path is passed, so LerXMLConsulta saves nothing. The reply is read with the same
         /// model as a processing query.
         /// </summary>
-        public FiscoResposta ReprocessarArquivo(string xmlManutecao)
+        public FiscoResposta ReprocessarArquivo(string xmlManutencao)
         {
             string sXMLRet = string.Empty;
 
-            XmlDocument xmlEnviar = CreateSoapEnvelopeReprocessarArquivo(xmlManutecao);
+            XmlDocument xmlEnviar = CreateSoapEnvelopeReprocessarArquivo(xmlManutencao);
 
             sXMLRet = RequestWebService(xmlEnviar, "ReprocessarArquivo", clsObjetos.x509Cert);
             XmlDocument xmlRet = new XmlDocument();
@@ -216,11 +216,11 @@ namespace BriraVan.WebService
         /// <summary>
         /// Same as ReprocessarArquivo: reply parsed as RespostaManutencao, nothing written to disk.
         /// </summary>
-        public FiscoResposta CancelarArquivo(string xmlManutecao)
+        public FiscoResposta CancelarArquivo(string xmlManutencao)
         {
             string sXMLRet = string.Empty;
 
-            XmlDocument xmlEnviar = CreateSoapEnvelopeCancelarArquivo(xmlManutecao);
+            XmlDocument xmlEnviar = CreateSoapEnvelopeCancelarArquivo(xmlManutencao);
 
             sXMLRet = RequestWebService(xmlEnviar, "CancelarArquivo", clsObjetos.x509Cert);
             XmlDocument xmlRet = new XmlDocument();
@@ -243,7 +243,7 @@ namespace BriraVan.WebService
         {
             string sXMLRet = string.Empty;
 
-            XmlDocument xmlEnviar = CreateSoapEnvelopeConsultarProcessamentoArquivo(xmlRecibo);
+            XmlDocument xmlEnviar = CreateSoapEnvelopeConsultarHistoricoArquivo(xmlRecibo);
 
             sXMLRet = RequestWebService(xmlEnviar, "ConsultarHistoricoArquivo", clsObjetos.x509Cert);
             XmlDocument xmlRet = new XmlDocument();
@@ -489,13 +489,13 @@ namespace BriraVan.WebService
         {
             try
             {
-                var request2 = (HttpWebRequest)WebRequest.Create(sURL);
-                request2.Timeout = 30000;
-                request2.GetResponse();
+                var request = (HttpWebRequest)WebRequest.Create(sURL);
+                request.Timeout = 30000;
+                request.GetResponse();
             }
-            catch (Exception e1)
+            catch (Exception e)
             {
-                throw new Exception("Não foi possivel conectar com o WebService. " + "\n" + "URL: " + sURL + "\n" + "Erro: " + e1.Message + "\n" + "Verifique a sua conexão com a internet.");
+                throw new Exception("Não foi possivel conectar com o WebService. " + "\n" + "URL: " + sURL + "\n" + "Erro: " + e.Message + "\n" + "Verifique a sua conexão com a internet.");
             }
 
         }
@@ -595,8 +595,7 @@ namespace BriraVan.WebService
                     }
                     catch (Exception ex)
                     {
-                        string msg = ex.Message;
-                        throw new Exception("Falha ao compactar o XML. Erro: " + msg);
+                        throw new Exception("Falha ao compactar o XML. Erro: " + ex.Message);
                     }
 
                     // Reads back the zip written above once the archive is disposed, because only
@@ -611,12 +610,12 @@ namespace BriraVan.WebService
                     }
                 }
             }
-            soapEnvelopeDocument.LoadXml(soapEnvelopEnviar(strXml.ToString(), xmlNomeTag, ehZipado));
+            soapEnvelopeDocument.LoadXml(soapEnvelopeEnviar(strXml.ToString(), xmlNomeTag, ehZipado));
 
             return soapEnvelopeDocument;
         }
 
-        private string soapEnvelopEnviar(string xmlReducaoZ, string nomeTag = "pXml", bool ehZipado = false)
+        private string soapEnvelopeEnviar(string xmlReducaoZ, string nomeTag = "pXml", bool ehZipado = false)
         {
             // Zipped content goes in pXmlZipado and plain content in pXml. The tag name is the
             // only difference.
@@ -679,8 +678,7 @@ namespace BriraVan.WebService
                 }
                 catch (Exception ex)
                 {
-                    string msg = ex.Message;
-                    throw new Exception("Falha ao compactar o XML. Erro: " + msg);
+                    throw new Exception("Falha ao compactar o XML. Erro: " + ex.Message);
                 }
 
                 using (FileStream zFile = new FileStream(pathZipado, FileMode.Open))
@@ -692,12 +690,12 @@ namespace BriraVan.WebService
             }
             else
                 strXml = new StringBuilder(Convert.ToBase64String(File.ReadAllBytes(sDirXML)));
-            soapEnvelopeDocument.LoadXml(soapEnvelopTransmitirArquivo(strXml.ToString()));
+            soapEnvelopeDocument.LoadXml(soapEnvelopeTransmitirArquivo(strXml.ToString()));
 
             return soapEnvelopeDocument;
         }
 
-        private string soapEnvelopTransmitirArquivo(string zipReducaoZ)
+        private string soapEnvelopeTransmitirArquivo(string zipReducaoZ)
         {
             // The payload is base64, whose characters need no XML escaping.
             return string.Format(@"<?xml version=""1.0"" encoding=""utf - 8""?>
@@ -720,12 +718,12 @@ namespace BriraVan.WebService
             return CreateSoapEnvelope_pXml("ConsultarProcessamentoArquivo", xmlManutencao);
         }
 
-        private XmlDocument CreateSoapEnvelopeConsultarPendencias(string xmlManutencao)
+        private XmlDocument CreateSoapEnvelopeConsultarPendencias(string xmlPendencia)
         {
-            return CreateSoapEnvelope_pXml("ConsultarPendenciasContribuinte", xmlManutencao);
+            return CreateSoapEnvelope_pXml("ConsultarPendenciasContribuinte", xmlPendencia);
         }
 
-        private XmlDocument CreateSoapEnvelopeConsultarProcessamentoArquivo(string xmlRecibo)
+        private XmlDocument CreateSoapEnvelopeConsultarHistoricoArquivo(string xmlRecibo)
         {
             return CreateSoapEnvelope_pXml("ConsultarHistoricoArquivo", xmlRecibo);
         }

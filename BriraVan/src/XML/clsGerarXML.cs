@@ -127,7 +127,7 @@ namespace BriraVan.XML
         {
             try
             {
-                XmlDocument xmlConsultarProcessamentoArquivo = GerarXML(consulta);
+                XmlDocument xmlManutencao = GerarXML(consulta);
 
                 if (sXMLString == "")
                     throw new Exception(string.Format("Não foi possivel gerar o xml {0}.", nomeXml));
@@ -136,9 +136,9 @@ namespace BriraVan.XML
                 if (File.Exists(caminhoCompleto))
                     File.Delete(caminhoCompleto);
 
-                xmlConsultarProcessamentoArquivo.Save(caminhoCompleto);
+                xmlManutencao.Save(caminhoCompleto);
 
-                sXMLString = xmlConsultarProcessamentoArquivo.OuterXml;
+                sXMLString = xmlManutencao.OuterXml;
                 sDirArqXML = caminhoCompleto;
             }
             catch (Exception e)
@@ -170,8 +170,7 @@ namespace BriraVan.XML
 
                 XmlDocument xmlEstoque = new XmlDocument();
 
-                XmlDeclaration xmldecl;
-                xmldecl = xmlEstoque.CreateXmlDeclaration("1.0", "UTF-8", "");
+                XmlDeclaration xmldecl = xmlEstoque.CreateXmlDeclaration("1.0", "UTF-8", "");
                 // DocumentElement is still null here, so the declaration becomes the first node.
                 xmlEstoque.InsertBefore(xmldecl, xmlEstoque.DocumentElement);
 
@@ -186,9 +185,9 @@ namespace BriraVan.XML
 
                 // The node belongs to xmlGerado and must be imported before it can be appended.
                 // Passing true copies its whole subtree.
-                XmlNode eliminado = xmlEstoque.ImportNode(noMensagem, true);
+                XmlNode noImportado = xmlEstoque.ImportNode(noMensagem, true);
 
-                xmlEstoque.DocumentElement.AppendChild(eliminado);
+                xmlEstoque.DocumentElement.AppendChild(noImportado);
 
                 string nomeArquivo = estoque.FiscoDadosEstoque.DataReferencia.ToDate("yyyy-MM-dd");
                 string pathFolder = clsObjetos.FolderXml + "/" + nomeArquivo;
