@@ -562,10 +562,10 @@ namespace BriraVan
                 Timeout = 60000;
             }
 
-            Basicos.clsObjetos.FolderXml = PastaDestinoXml;
-            Basicos.clsObjetos.ConfigProxy = Proxy;
-            Basicos.clsObjetos.CertificadoPIN = CertificadoPIN;
-            Basicos.clsObjetos.Timeout = Timeout;
+            clsObjetos.FolderXml = PastaDestinoXml;
+            clsObjetos.ConfigProxy = Proxy;
+            clsObjetos.CertificadoPIN = CertificadoPIN;
+            clsObjetos.Timeout = Timeout;
 
 
             try
@@ -575,18 +575,18 @@ namespace BriraVan
                 if (!String.IsNullOrEmpty(SerialCertificado))
                 {                
                     clsCertificado Certificado = new clsCertificado();
-                    Basicos.clsObjetos.x509Cert = Certificado.GetCertificado(SerialCertificado,"");
+                    clsObjetos.x509Cert = Certificado.GetCertificado(SerialCertificado,"");
                 }
                 else
                 {
                     clsCertificado Certificado = new clsCertificado();
-                    Basicos.clsObjetos.x509Cert = Certificado.GetCertificado(SerialCertificado, CaminhoCertificado);
+                    clsObjetos.x509Cert = Certificado.GetCertificado(SerialCertificado, CaminhoCertificado);
                 }
             }
             catch (CertificadoNotFoundException)
             {
                 // No certificate found: the one of an earlier call must not sign this one.
-                Basicos.clsObjetos.x509Cert = null;
+                clsObjetos.x509Cert = null;
             }
             catch (Exception Ex)
             {
