@@ -454,27 +454,27 @@ namespace BriraVan.WebService
             ServicePointManager.Expect100Continue = true;
             ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls12;
 
-            var WebRequest = (HttpWebRequest)System.Net.WebRequest.Create(sURL);
+            var request = (HttpWebRequest)WebRequest.Create(sURL);
             if (certificado != null)
-                WebRequest.ClientCertificates.Add(certificado);
+                request.ClientCertificates.Add(certificado);
 
             // Criar o pacote SOAP com corpo da mensagem, em UTF-8 como diz o cabeçalho.
             byte[] buffer = Encoding.UTF8.GetBytes(soapEnvelopeXml.OuterXml);
 
             // Definir cabeçalho HTTP.
-            WebRequest.Timeout = clsObjetos.Timeout;
-            WebRequest.ContentType = "text/xml; charset=\"utf-8\"; action=" + sURL + "/" + sAction;
-            WebRequest.Method = "POST";
-            WebRequest.ContentLength = buffer.Length;
+            request.Timeout = clsObjetos.Timeout;
+            request.ContentType = "text/xml; charset=\"utf-8\"; action=" + sURL + "/" + sAction;
+            request.Method = "POST";
+            request.ContentLength = buffer.Length;
 
-            Stream PostData = await WebRequest.GetRequestStreamAsync();
+            Stream PostData = await request.GetRequestStreamAsync();
             PostData.Write(buffer, 0, buffer.Length);
             PostData.Close();
 
             // Aguardar resposta do servidor web.
-            var WebResponse = (HttpWebResponse)await WebRequest.GetResponseAsync();
+            var response = (HttpWebResponse)await request.GetResponseAsync();
 
-            Stream streamResponse = WebResponse.GetResponseStream();
+            Stream streamResponse = response.GetResponseStream();
             var streamReader = new StreamReader(streamResponse, Encoding.UTF8);
             string sResult = await streamReader.ReadToEndAsync();
 

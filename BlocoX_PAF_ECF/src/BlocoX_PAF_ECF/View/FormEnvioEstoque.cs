@@ -53,8 +53,7 @@ namespace BlocoX_PAF_ECF.View
                 ds.Dispose();
                 return;
             }
-            int x = cbFilial.Items.Count;
-            cbFilial.Items.Insert(x, todas);
+            cbFilial.Items.Insert(cbFilial.Items.Count, todas);
 
             foreach (DataRow dr in ds.Tables[0].Rows)
             {

@@ -1002,7 +1002,7 @@ namespace PDVNFCe.Basicos
         {
             String strValStr;
             String strValor;
-            bool semValore = false;
+            bool semValor = false;
             bool blnReturn = false;
 
             if (CGC_CPF.Trim() != "")
@@ -1016,12 +1016,12 @@ namespace PDVNFCe.Basicos
                 {
                     if (strValStr != strValor.Substring(i, 1))
                     {
-                        semValore = true;
+                        semValor = true;
                         break;
                     }
                     strValStr = strValor.Substring(i, 1);
                 }
-                if (!semValore)
+                if (!semValor)
                 {
                     return false;
                 }
